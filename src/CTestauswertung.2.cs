@@ -50,6 +50,10 @@ namespace ZarekiR
 			Anzahl_kritische_Faktoren = 0;
 			item_aus_3_count = 0;
 			TB_Hauptwert = "Bedingung nicht erfüllt";
+			Arithmetik_Klasse_subtraktion = "";
+			tb_arithmetik_4a = "nicht zutreffend";
+			TB_Subtest_gruppe = "Bedingung nicht erfüllt";
+			b_Faktor = 0;
 			_InitProzentrangValues();
 			decimal iqWert = default(decimal);
 			// An empty IQ entry leaves iqWert at 0. Every later IQ branch tests iqWert > 0, so 0
@@ -88,6 +92,9 @@ namespace ZarekiR
 				formMain.rtbEngineView.Text += "nein\nIQ-Wert = keine Angabe";
 				formMain.rtbEngineView.Text += "\nT-Wert vom IQ-Wert = keine Angabe";
 			}
+			// Person data index 4 is passed along as the norm key. It must parse as an int, or
+			// this throws.
+			decProzentrangGesamtpunktwert = _BerechneProzentrangGesamtpunktwert(iGesamtpunktwert, int.Parse(m_arrTestpersonDaten[4].ToString()));
 			// Linear mapping from percentile to z: 25 percentile points count as one unit. PR 10
 			// gives z = −1.6 and T = 34, and PR 75 gives z = 1 and T = 60.
 			decimal zWertProzentrang = (decProzentrangGesamtpunktwert - 50) / 25;
@@ -109,9 +116,6 @@ namespace ZarekiR
 			else {
 				formMain.rtbEngineView.Text += "keine Angabe";
 			}
-			// Person data index 4 is passed along as the norm key. It must parse as an int, or
-			// this throws.
-			decProzentrangGesamtpunktwert = _BerechneProzentrangGesamtpunktwert(iGesamtpunktwert, int.Parse(m_arrTestpersonDaten[4].ToString()));
 			bool bGesamtKritisch;
 			// PR 10 itself already counts as critical.
 			if (decProzentrangGesamtpunktwert <= 10) {
@@ -618,7 +622,7 @@ namespace ZarekiR
 				if (transkodPosition == 2) {
 					transkod_prop |= 1;
 				}
-				if (transkodPosition == 4) {
+				if (transkodPosition == 3) {
 					transkod_prop |= 2;
 				}
 				int transkodZaehler = 1;
@@ -1149,7 +1153,7 @@ namespace ZarekiR
 						bausteinNr = bausteinNr + "22" + faktorIIEbene;
 					}
 					else if (bFaktorIKritisch && bFaktorIIIKritisch && bFaktorIVKritisch) {
-						bausteinNr = bausteinNr + "23" + faktorIIEbene;
+						bausteinNr = bausteinNr + "23" + FaktorIII_Ebene3;
 					}
 					else if (bFaktorIIKritisch && bFaktorIIIKritisch && bFaktorIVKritisch) {
 						bausteinNr = bausteinNr + "24" + faktorIIEbene + FaktorIII_Ebene3;
@@ -2321,13 +2325,13 @@ namespace ZarekiR
 			}
 			formMain.rtbEngineView.Text += "\nVerhalten emotional Textbaustein-Nr: " + TB_psycho_em;
 			string kritischText = "";
-			string subtest1Kritisch = "";
+			string subtest1Kritisch = sSubtestKritisch1 = "";
 			sub_krit[0] = false;
 			// Factor counts per row: subtest 1 counts for III; subtests 2, 4a, 4b, 6a, 6b and 11
 			// for II; 3, 4c, 5, 8, 10 and 12 for I; 7a and 7b for IV. Subtest 9 is tracked only by
 			// bSubtestkritisch9. The third column repeats the maxima used as quotient divisors.
 			if (bool.Parse(arrSubtestKritisch[0].ToString())) {
-				subtest1Kritisch = "kritisch";
+				subtest1Kritisch = sSubtestKritisch1 = "kritisch";
 				sub_krit[0] = true;
 				Anzahl_kritische_Subtest_III++;
 			}
@@ -2337,10 +2341,10 @@ namespace ZarekiR
 			listViewItem.SubItems.Add(arrProzentrangSubtest[0].ToString());
 			listViewItem.SubItems.Add(subtest1Kritisch);
 			list.Add(listViewItem);
-			string subtest2Kritisch = "";
+			string subtest2Kritisch = sSubtestKritisch2 = "";
 			sub_krit[1] = false;
 			if (bool.Parse(arrSubtestKritisch[1].ToString())) {
-				subtest2Kritisch = "kritisch";
+				subtest2Kritisch = sSubtestKritisch2 = "kritisch";
 				sub_krit[1] = true;
 				Anzahl_kritische_Subtest_II++;
 			}
@@ -2364,9 +2368,9 @@ namespace ZarekiR
 			listViewItem.SubItems.Add(kritischText);
 			list.Add(listViewItem);
 			sub_krit[3] = false;
-			string subtest4aKritisch = "";
+			string subtest4aKritisch = sSubtestKritisch4a = "";
 			if (bool.Parse(arrSubtestKritisch[3].ToString())) {
-				subtest4aKritisch = "kritisch";
+				subtest4aKritisch = sSubtestKritisch4a = "kritisch";
 				sub_krit[3] = true;
 				Anzahl_kritische_Subtest_II++;
 			}
@@ -2376,10 +2380,10 @@ namespace ZarekiR
 			listViewItem.SubItems.Add(arrProzentrangSubtest[3].ToString());
 			listViewItem.SubItems.Add(subtest4aKritisch);
 			list.Add(listViewItem);
-			string subtest4bKritisch = "";
+			string subtest4bKritisch = sSubtestKritisch4b = "";
 			sub_krit[4] = false;
 			if (bool.Parse(arrSubtestKritisch[4].ToString())) {
-				subtest4bKritisch = "kritisch";
+				subtest4bKritisch = sSubtestKritisch4b = "kritisch";
 				sub_krit[4] = true;
 				Anzahl_kritische_Subtest_II++;
 			}
@@ -2922,11 +2926,11 @@ namespace ZarekiR
 				"AA2.1 - Minus-10-Fehler",
 				"AA2.2 - Plus-10-Fehler",
 				"AA3.1 - Minus-11-Fehler",
-				"AA4.2 - Plus-11-Fehler",
+				"AA3.2 - Plus-11-Fehler",
 				"AA4.2 - Klappfehler (1. Summand größer)",
 				"AA4.3 - Klappfehler (2. Summand größer)",
 				"AA4.4 - Klappfehler (1. Summand kleiner)",
-				"AA4.6 - Klappfehler (2. Summand kleiner)",
+				"AA4.5 - Klappfehler (2. Summand kleiner)",
 				"AA4.6 - Klappfehler (2. Summand kleiner)",
 				"AA4.7 - Klappfehler einzelne Stellenwerte",
 				"AA4.8 - Klappfehler und Minus 1-Fehler",
@@ -2975,10 +2979,10 @@ namespace ZarekiR
 					fehlerIndex = fehlerNr - 1;
 					fehlerText = additionsFehlerTexte[fehlerIndex];
 					formMain.rtbEngineView.Text += "\n      " + fehlerText + "  " + profil[position];
-					// The short therapy code is the first three characters, for example "AA4" from
-					// "AA4.7 - …". Texts starting with a blank are left out, and Contains keeps a
-					// code from being added twice.
-					kuerzel = additionsFehlerTexte[fehlerIndex].Substring(0, 3);
+					// The short therapy code is the text up to its first '.', for example "AA4" from
+					// "AA4.7 - …" and "AA10" from "AA10.3 - …". Texts starting with a blank are left
+					// out, and Contains keeps a code from being added twice.
+					kuerzel = additionsFehlerTexte[fehlerIndex].Split('.')[0];
 					if (!therapieKuerzel.Contains(kuerzel) && kuerzel.IndexOf(' ') != 0) {
 						if (therapieKuerzel.Length > 0) {
 							therapieKuerzel += ", ";
@@ -3251,7 +3255,7 @@ namespace ZarekiR
 				"AS3.1 - Minus-11-Fehler",
 				"AS1.2 - Plus-11-Fehler",
 				"AS4.1 - Klappfehler Minuend kleiner",
-				"AS4.3 - Klappfehler Subtrahend größer",
+				"AS4.2 - Klappfehler Subtrahend größer",
 				"AS4.3 - Klappfehler Subtrahend größer",
 				"AS4.4 - Klappfehler Subtrahend kleiner",
 				"AS4.5 - Klappfehler Minuend größer",
@@ -3311,7 +3315,7 @@ namespace ZarekiR
 					fehlerIndex = subFehlerNr - 1;
 					fehlerText = subtraktionsFehlerTexte[fehlerIndex];
 					formMain.rtbEngineView.Text += "\n      " + fehlerText + "  " + profil[position];
-					kuerzel = subtraktionsFehlerTexte[fehlerIndex].Substring(0, 3);
+					kuerzel = subtraktionsFehlerTexte[fehlerIndex].Split('.')[0];
 					if (!therapieKuerzel.Contains(kuerzel) && kuerzel.IndexOf(' ') != 0) {
 						if (therapieKuerzel.Length > 0) {
 							therapieKuerzel += ", ";
@@ -3817,6 +3821,10 @@ namespace ZarekiR
 				}
 			}
 			formMain.rtbEngineView.Text += "\n    Textbausteinnummer für cstring Zehner-Subtraktion = " + zehnerSubtraktion;
+			antwort_kritischer_Faktor_IV = "false";
+			if (bFaktorIVKritisch && quotientArithmetisch < quotientAnalogSemantisch) {
+				antwort_kritischer_Faktor_IV = "true";
+			}
 			ergebnis = "nicht erfüllt";
 			if (quotientArithmetisch * 0.99 < quotientAnalogSemantisch || quotientArithmetisch * 1.01 > quotientAnalogSemantisch) {
 				if (antwort_kritischer_Faktor_IV == "true") {
@@ -3920,8 +3928,8 @@ namespace ZarekiR
 			}
 			lowest_combi = minWert;
 			formMain.rtbEngineView.Text += "\nNiedrigster Wert aus Verbal, Korrespondenz und Zeige-S.: " + minWert;
-			if (m_dZeigeSequenz < minWert) {
-				minWert = m_dZeigeSequenz;
+			if (m_dGeschriebeneZahl < minWert) {
+				minWert = m_dGeschriebeneZahl;
 			}
 			formMain.rtbEngineView.Text += "\nNiedrigster Wert aus Zählfertigkeiten ( 1. 2. und 3. ) und Geschriebene Zahl: " + minWert;
 			formMain.rtbEngineView.Text += "\n\n14. Anzahl kritische Subtests in einzelnen Faktoren und weiteres";
@@ -4318,10 +4326,6 @@ namespace ZarekiR
 			formMain.rtbEngineView.Text += tb_arithmetik_4b2;
 			formMain.rtbEngineView.Text += "\nTextbausteinnummer für cstring Subtraktion-Klasse-Plus 1 = ";
 			formMain.rtbEngineView.Text += tb_arithmetik_4b;
-			antwort_kritischer_Faktor_IV = "false";
-			if (bFaktorIVKritisch && quotientArithmetisch < quotientAnalogSemantisch) {
-				antwort_kritischer_Faktor_IV = "true";
-			}
 			formMain.rtbEngineView.Text += "\nBedingung für cstring Arithmetik-kritischer Faktor IV erfüllt = " + antwort_kritischer_Faktor_IV;
 			formMain.rtbEngineView.Text += "\nBedingung für cstring Subtraktion-kritischer Subtest 2 erfüllt = " + ergebnis;
 			ergebnis = "false";

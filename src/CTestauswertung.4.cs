@@ -673,7 +673,7 @@ namespace ZarekiR
                 ersatz = "";
                 if (bKritischFaktorII == true && transkod_prop > 0)
                 {
-                    ersatz = VB_Textbaustein("TB_TARIT_FaktorII");
+                    ersatz = VB_Textbaustein(TB_TARIT_FaktorII);
                 }
                 strInhalt1 = strInhalt1.Replace("[cstring TARIT-Faktor II]", ersatz);
 
@@ -864,7 +864,7 @@ namespace ZarekiR
                 strInhalt1 = strInhalt1.Replace("[cstring 3.Person Singular]", pronomen_nominativ());
                 strInhalt1 = strInhalt1.Replace("[cstring Personalpronomen männlich/weiblich]", pronomen_dativ());
                 strInhalt1 = strInhalt1.Replace("[cstring Personalpronomen-Singular]", pronomen_dativ());
-                strInhalt1 = strInhalt1.Replace("[cstring Possessivpronomen-Singular]", pronomen_dativ());
+                strInhalt1 = strInhalt1.Replace("[cstring Possessivpronomen-Singular]", Possessivpronomen_Singular());
                 strInhalt1 = strInhalt1.Replace("[cstring Possesivpronomen männlich/weiblich]", Possessivpronomen_mw());
                 strInhalt1 = strInhalt1.Replace("[cstring Possessivpronomen männlich/weiblich]", Possessivpronomen_mw());
                 strInhalt1 = strInhalt1.Replace("[cstring Gesamtscore]", iGesamtpunktwert.ToString());

@@ -1,3 +1,4 @@
+using System;
 using BRADAROForschungsInstrumente.forschung.LS;
 
 namespace ZarekiR
@@ -47,6 +48,59 @@ namespace ZarekiR
 			_InitProzentrangKlasseIV();
 			_InitProzentrangGesamtpunktwert();
 		}
+
+        /// <summary>
+        /// Returns a new list with the entries iStart to iEnd - 1 of arrDaten.
+        /// </summary>
+        private static System.Collections.ArrayList _ExtractDataFromArrayList(System.Collections.ArrayList arrDaten, int iStart, int iEnd)
+        {
+			return new System.Collections.ArrayList(arrDaten.GetRange(iStart, iEnd - iStart));
+        }
+
+        /// <summary>
+        /// Share (0 to 1) of the checked items in each group of five of the subtest 1 selection.
+        /// </summary>
+        private static void _CalculateSubtest1Matrix()
+        {
+			m_dVerbaleZahlSequenz = Subtest1_profile_count(0, 4) / 5.0;
+			m_dKorrespondenzZeigen = Subtest1_profile_count(5, 9) / 5.0;
+			m_dZeigeSequenz = Subtest1_profile_count(10, 14) / 5.0;
+			m_dGeschriebeneZahl = Subtest1_profile_count(15, 19) / 5.0;
+        }
+
+        /// <summary>
+        /// The total score's rows (0 to 122) for each grade, derived from that grade's 16 subtest
+        /// rows: each cumulative row gives the probability of each raw score, the 16 distributions
+        /// are convolved, and the cumulative percent of the total is rounded to whole numbers.
+        /// </summary>
+        private static void _InitProzentrangGesamtpunktwert()
+        {
+			decimal[][][] arrKlassen = { ProzentrangKlasseI, ProzentrangKlasseII, ProzentrangKlasseIII, ProzentrangKlasseIV };
+			for (int iKlasse = 0; iKlasse < arrKlassen.Length; iKlasse++)
+			{
+				double[] arrVerteilung = { 1.0 };
+				foreach (decimal[] arrSubtest in arrKlassen[iKlasse])
+				{
+					double[] arrNeu = new double[arrVerteilung.Length + arrSubtest.Length - 1];
+					for (int r = 0; r < arrSubtest.Length; r++)
+					{
+						double dWahrscheinlichkeit = (double)(arrSubtest[r] - (r > 0 ? arrSubtest[r - 1] : 0)) / 100.0;
+						for (int s = 0; s < arrVerteilung.Length; s++)
+						{
+							arrNeu[r + s] += dWahrscheinlichkeit * arrVerteilung[s];
+						}
+					}
+					arrVerteilung = arrNeu;
+				}
+				ProzentrangGesamtpunktwert[iKlasse] = new decimal[arrVerteilung.Length];
+				double dSumme = 0.0;
+				for (int i = 0; i < arrVerteilung.Length; i++)
+				{
+					dSumme += arrVerteilung[i];
+					ProzentrangGesamtpunktwert[iKlasse][i] = Math.Round((decimal)(dSumme * 100.0));
+				}
+			}
+        }
 
         /// <summary>
         /// In every table here, entries never decrease along the array and the last is always 100.

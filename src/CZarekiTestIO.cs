@@ -21,7 +21,7 @@ namespace ZarekiR
             ArrayList arrFile = new ArrayList();
             arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
             // Field 0 follows the tag with no separator, so after splitting, field 0 still carries
-            // the tag. The listing reads field 0 as the id, field 4 as the date and field 81 as
+            // the tag. The listing reads field 0 as the id, field 1 as the date and field 81 as
             // the open-task flag.
             string sTestdata =
                 "[zarekitest]" +
@@ -210,7 +210,7 @@ namespace ZarekiR
                     foreach (string word in words)
                     {
                         if (iwordCounter == 0) sId = word.Replace("[zarekitest]", "");
-                        if (iwordCounter == 4) sDate = word;
+                        if (iwordCounter == 1) sDate = word;
                         // A line with fewer than 82 fields leaves this empty, and it then shows as
                         // "nein".
                         if (iwordCounter == 81) sOpenTask = word;

@@ -639,7 +639,7 @@ namespace ZarekiR
 
             if (result_Analoge_Groesse_Zahlwort == 1.0f) arr_Analoge_Groesse_Zahlwort = hellblau;
             if (arr_Analoge_Groesse_Zahlwort == hellblau && result_Analoge_Groesse_Zahlwort <= 50.0/100.0
-                && box_Analoge_Groesse == hellrot && box_Arabische_Zahl == hellrot)
+                && box_Analoge_Groesse == hellrot && box_Zahlwort == hellrot)
                 arr_Analoge_Groesse_Zahlwort = org;
 
             // ein paar Pfeile zeichnen

@@ -278,9 +278,9 @@ namespace ZarekiR
         private string load_next_result_text()
         {
             // Moves on from the finished section, with Text_ptr reset for the new text. From
-            // section 0, if nothing else is selected, print_source becomes 4. From the therapy
-            // text, it always moves to 3 and returns "", which makes the caller leave the text
-            // loop.
+            // section 0, if nothing else is selected, print_source becomes 4. From the long text
+            // without a therapy text, and from the therapy text, it moves to 3 and returns "",
+            // which makes the caller leave the text loop.
             Text_ptr = 0;
             if (print_source == 0)
             {
@@ -293,7 +293,11 @@ namespace ZarekiR
             else if (print_source == 1)
             {
                 if ((print_opt & Therap_text) > 0) print_source = 2;
-                else return "";
+                else
+                {
+                    print_source = 3;
+                    return "";
+                }
             }
             else if (print_source == 2)
             {
@@ -350,7 +354,7 @@ namespace ZarekiR
                             diag_text = load_next_result_text();
                         };
 
-                        if (print_source == 3) {
+                        if (print_source >= 3) {
                             stop_flag = true;
                             break;
                         }

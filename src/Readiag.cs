@@ -37,9 +37,9 @@ namespace ZarekiR
                 // spezialbehandlung if vorhandene Diagnose Verteilung von Kontrollaufgabe
                 // auf verschiedene Ergebnis Texte "*_X+n.txt"
                 string dir_name = m_sTBPath;
-                // If the exact file is missing, any file whose name starts with the name before
-                // ".txt" is used. A '/' becomes '_', and a part before '\' is taken as a
-                // subfolder.
+                // If the exact file is missing, a file whose name starts with the name before
+                // ".txt" is used, skipping names that go on with '.'. A '/' becomes '_', and a
+                // part before '\' is taken as a subfolder.
                 sReadFile = sDiagname.Replace('/', '_');
                 int pos = sReadFile.IndexOf('\\');
 
@@ -56,7 +56,7 @@ namespace ZarekiR
                 if (file_exist)
                 {
                     int ptr = 0;
-                    while (sub_dir[ptr].Length > 0 && sub_dir[ptr].ToString().Substring(pos, 1) == ".")
+                    while (sub_dir[ptr].Length > 0 && Path.GetFileName(sub_dir[ptr]).Substring(pos, 1) == ".")
                     {
                         ptr++;
                     }

@@ -1,0 +1,1128 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+
+
+
+namespace ZarekiR
+{
+	public class FormAddition : System.Windows.Forms.Form
+	{
+		// definitions  for data-encoding
+		const int MV_bit = 0x0400;
+		/// <summary>
+		/// A stored result keeps the answer in the low ten bits. MV_bit marks lost motivation and
+		/// KA_bit an item not attempted. Example: answer 17 with lost motivation is stored as 17 |
+		/// 0x400 = 1041.
+		/// </summary>
+		const int KA_bit = 0x0800;
+		/// <summary>
+		/// Marks an item with no answer. It lies above 999, the largest three-digit value the
+		/// keyboard input can build, so a typed answer never equals it.
+		/// </summary>
+		const int not_set = 0x03FF;
+
+		// defintion of calculatioon test items and problem categories
+		public const int n_test = 8;
+		public const int f_categ = 40;
+
+		/// <summary>
+		/// Stored results of the eight items, flags included, shared by all instances.
+		/// </summary>
+		public static int [] add_result = {not_set, not_set, not_set, not_set, not_set, not_set, not_set, not_set};
+		public static bool [] motivations_verlust = new bool [n_test];
+		public static bool [] unresolved_result = new bool [n_test];
+		public static int [] add_histo = new int[f_categ + 1];
+		public static int [] add_profil = new int[f_categ];
+		public static int [] add_category = new int[f_categ];
+
+		public static int add_correct = 0;
+
+		/// <summary>
+		/// Column edges: item number up to 50, task up to 110, result 110 to 150, error text up to
+		/// 420, MV cell 420 to 460, KA cell 460 to 500.
+		/// </summary>
+		static int [] h_tabs = { 50, 110, 150, 420, 460, 500 };
+
+		public static string [] additions_fehler = {
+		/*0  */    "Ergebnis richtig", "Minus-1-Fehler",
+		/*2  */    "Plus-1-Fehler", "Minus-10-Fehler",
+		/*4  */    "Plus-10-Fehler", "Minus-11-Fehler",
+		/*6  */    "Plus-11-Fehler", "Klappfehler (1. Summand größer)",
+		/*8  */    "Klappfehler (2. Summand größer)", "Klappfehler (1. Summand kleiner)",
+		/*10 */    "Klappfehler (2. Summand kleiner)", "Klappfehler (2. Summand kleiner)",
+		/*12 */    "Klappfehler einzelne Stellenwerte", "Klappfehler und Minus 1-Fehler",
+		/*14 */    "Klappfehler und Plus 1-Fehler", "Klappfehler Rechenoperation",
+		/*16 */    "Klappfehler Gesamtoperation", "Ziffernvertauschung Gesamtergebnisses",
+		/*18 */    "Ziffernvertauschung und -1 Fehler", "Ziffernvertauschung und +1 Fehler",
+		/*20 */    "Ziffernvertauschung 1. Summand", "Ziffernvertauschung 2. Summand",
+		/*22 */    "Ziffernvertauschung beiden Summanden", "Ziffernvertauschung Rechenoperation",
+		/*24 */    "falsche Zuordnung in der Aufgabe", "falsche Zuordnung und Inversionsfehler",
+		/*26 */    "Ziffernwerte extra und 1. Summand", "Ziffernwerte extra und 2. Summand",
+		/*28 */    "Stellenwerte extra", "falsches Regelverständnis",
+		/*30 */    "falsches Regelverständnis, ZE+ZE vert.", "falsches Regelverständnis",
+		/*32 */    "falsches Regelverständnis, ZE+E vert.", "Hörfehler",
+		/*34 */    "Arbeitsgedächtnis und Klappfehler", "Arbeitsgedächtnis und Klappfehler",
+		/*36 */    "Arbeitsgedächtnis, 1. Summand", "Arbeitsgedächtnis, 2. Summand",
+		/*38 */    "Arbeitsgedächtnis Zehner vergessen", "Arbeitsgedächtnis, 2.Summand betr.",
+		/*40 */    "sonstige Fehler"
+		};
+
+		/// <summary>
+		/// Row 0 holds the correct result of each item. The other rows hold the answer classed
+		/// under that error category, or -1 for none. Indexed as row * n_test + item, so the length
+		/// must stay 40 * n_test.
+		/// </summary>
+		static int [] add_result_table = {
+		// one row per error category, one column per item 4.1 ... 4.8
+		/*  0 */    17, 14, 24, 19, 15, 25, 32, 18,
+		/*  1 */    16, 13, 23, 18, 14, 24, 31, 17,
+		/*  2 */    18, 15, 25, 20, 16, 26, 33, 19,
+		/*  3 */     7,  4, 14,  9,  5, 15, 22,  8,
+		/*  4 */    27, 24, 34, 29, 25, 35, 42, 28,
+		/*  5 */     6,  3, 13,  8,  4, 14, 21,  7,
+		/*  6 */    28, 25, 35, 30, 26, 36, 43, 29,
+		/*  7 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/*  8 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/*  9 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 10 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 11 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 12 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 13 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 14 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 15 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 16 */     7,  2, 10,  7,  3,  1,  2,  4,
+		/* 17 */    71, 41, 42, 91, 51, 52, 23, 81,
+		/* 18 */    70, 40, 41, 90, 50, 51, 22, 80,
+		/* 19 */    72, 42, 43, 92, 52, 53, 24, 82,
+		/* 20 */    26, -1, -1, 37, -1, 43, 68, -1,
+		/* 21 */    -1, -1, 78, -1, -1, 34, 86, -1,
+		/* 22 */    -1, -1, -1, -1, -1, 52, 122, -1,
+		/* 23 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 24 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 25 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 26 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 27 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 28 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 29 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 30 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 31 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 32 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 33 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 34 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 35 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 36 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 37 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 38 */    -1, -1, -1, -1, -1, -1, -1, -1,
+		/* 39 */    -1, -1, -1, -1, -1, -1, -1, -1
+		};
+
+		public static int motivationsverlust_count = 0, unresolved_count = 0;
+
+		private int [] work_result = new int [n_test];
+
+		private string [] text_matrix_add = 
+		{
+			"4.1", "12+5", "4.2", "8+6", "4.3", "7+17", "4.4", "13+6", 
+			"4.5", "6+9", "4.6", "13+12", "4.7", "15+17", "4.8", "7+11"
+		};
+
+		private int l_dist = 40;
+		private int y0_line = 40;
+		private int tab_rand = 10;
+		private int tab_lines = n_test + 1;
+		private int left_off = 10;
+
+		Color white = Color.FromArgb(0xff, 0xff, 0xff);
+		Color grid_color = SystemColors.Menu; 
+		Color hilight = SystemColors.GradientActiveCaption; 
+		Color text_color = SystemColors.MenuText; 
+
+		private int result_line;
+		private int dig_count;
+
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.Label label17;
+		private System.Windows.Forms.Button btnCancel;
+		private System.Windows.Forms.Button btnOK;
+
+		public FormAddition()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+
+			// Edits go to work_result. Cancel leaves add_result untouched.
+			add_result.CopyTo(work_result, 0);
+
+			// Must follow the copy: it moves the flag bits into the bool arrays and strips them,
+			// leaving only the answer or not_set.
+			built_Motivation_table();
+		}
+
+		private void btnOK_Click(object sender, System.EventArgs e)
+		{
+			// copy the results from working area to main array
+			work_result.CopyTo(add_result, 0);
+
+			// Flags are OR'd into the plain answers just copied. This runs before the completeness
+			// check, so add_result is already updated even when the check keeps the dialog open.
+			built_result_table();
+
+			if (examine_unchecked() > 0)
+			{
+				MessageBox.Show("Einträge unvollständig!",
+					"Zareki-R", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+
+			// The histogram must exist before the ranking, which reads it.
+			fehler_statistik();
+
+			built_add_profile();
+
+			this.DialogResult = DialogResult.OK;
+			this.Close();	
+		}
+
+		void built_result_table()
+		{
+			for (int i = 0; i < add_result.Length; i++)
+			{
+				if (motivations_verlust[i])
+				{
+					add_result[i] |= MV_bit;
+				}
+				if (unresolved_result[i])
+				{
+					add_result[i] |= KA_bit;
+				}
+			}
+		}
+
+
+		void built_Motivation_table()
+		{
+			for (int i = 0; i < work_result.Length; i++)
+			{
+				motivations_verlust[i] = false;
+				if ((work_result[i] & MV_bit) == MV_bit)
+				{
+					work_result[i] &= ~MV_bit;
+					motivations_verlust[i] = true;
+				}
+				unresolved_result[i] = false;
+				if ((work_result[i] & KA_bit) == KA_bit)
+				{
+					work_result[i] &= ~KA_bit;
+					unresolved_result[i] = true;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Counts items with neither an answer nor an MV or KA mark. OK is refused while any
+		/// remain.
+		/// </summary>
+		int examine_unchecked()
+		{
+			int i = 0, i_count = 0;
+
+			for ( ; i < work_result.Length; i++)
+			{
+				if (work_result[i] == not_set && 
+					!motivations_verlust[i] && !unresolved_result[i])
+				{
+					i_count++;
+				}
+			}
+
+			return i_count;
+		}
+
+		/// <summary>
+		/// Finds the error category of one answer by walking that item's column of add_result_table
+		/// in steps of one row (8 entries). The first matching row wins. If nothing matches, the
+		/// row count 40 is returned, which indexes "sonstige Fehler". Answers are never negative,
+		/// so the -1 cells never match.
+		/// </summary>
+		int Fehler_category(int rechnung_nr, int ergebnis)
+		{
+			bool found = false;
+
+			int counter = rechnung_nr;
+		    int vskip = work_result.Length;
+			int category = add_result_table.Length/vskip;
+
+			while(counter < add_result_table.Length & !found)
+			{
+				found = add_result_table[counter] == ergebnis;
+				counter += vskip;
+			}
+
+			if (found)
+			{
+				// counter has already moved past the matching cell, hence the minus one. Example:
+				// item 1 with answer 7 matches index 9, counter ends at 17, and 17/8 - 1 = 1.
+				category = counter/vskip - 1;
+			}
+
+			return category;
+
+		}
+
+
+		/// <summary>
+		/// Unlike Fehler_category, this collects every row that holds the answer, so one answer can
+		/// count in several categories. Example: item 0 with answer 7 matches rows 3 and 16.
+		/// The caller's array must hold all matches of one column. Returns 0 when nothing matches.
+		/// </summary>
+		int examine_Fehler_category(int rechnung_nr, int ergebnis, ref int [] fail_profile)
+		{
+			int counter = rechnung_nr;
+		    int vskip = work_result.Length;
+			int categ_count = 0;
+
+			while(counter < add_result_table.Length)
+			{
+				if (add_result_table[counter] == ergebnis)
+				{
+					int fehler_kat = counter/vskip;
+					fail_profile[categ_count] = fehler_kat;
+					categ_count++;
+				}
+				counter += vskip;
+			}
+
+			return categ_count;
+
+		}
+
+
+
+		string Fehler_bezeichnung(int rechnung_nr, int ergebnis)
+		{
+			int categ = Fehler_category(rechnung_nr, ergebnis);
+
+			string fbez = additions_fehler[categ];
+
+			return fbez;
+		}
+
+		/// <summary>
+		/// Rebuilds add_histo from work_result, which must hold plain answers without flag bits. A
+		/// correct answer matches row 0, so slot 0 counts correct items. Items still not_set, and
+		/// answers found in no row, add nothing.
+		/// </summary>
+		void fehler_statistik()
+		{
+			System.Array.Clear(add_histo, 0, add_histo.Length);
+
+			int [] fail_profile = new int[12];
+
+			for (int i = 0; i < work_result.Length; i++)
+			{
+				int profil_count = examine_Fehler_category(i, 
+					work_result[i], ref fail_profile);
+				for (int j = 0; j < profil_count; j++)
+				{
+					int fehler_kat = fail_profile[j];
+					add_histo[fehler_kat]++;
+					fail_profile[j] = 0;
+				}
+			}
+
+		}
+
+
+		/// <summary>
+		/// Sums the histogram counts of the listed categories, skipping any that occurred only
+		/// once. Example: counts 1, 3 and 2 give 5. arr_size must not exceed merge_define.Length.
+		/// </summary>
+		public static int count_mischgruppe(int [] merge_define, int arr_size)
+		{
+			int base_pos = 0, occur_count = 0;
+			for ( ; base_pos < arr_size; base_pos++)
+			{
+				if (add_histo[merge_define[base_pos]] > 1)
+				{
+					occur_count += add_histo[merge_define[base_pos]];
+				}
+			}
+			return occur_count;
+		}
+
+
+		void fill_result_column(Graphics AddForm, Color text_color)
+		{
+			SolidBrush form_brush = new SolidBrush(hilight);
+
+			int i = 0;
+			int x = h_tabs[1];
+			int y = y0_line;
+			int dx = (h_tabs[2] - x);
+
+			Rectangle cell = new Rectangle(x + 1, y + 1,
+				dx - 2, l_dist - 2);
+
+			for ( ; i < tab_lines -1; i++)
+			{
+				cell.Y = y + 1;
+				form_brush.Color = hilight;
+				int calc_entry = work_result[i];
+				if (!unresolved_result[i])
+				{
+					// The cell stays white when empty or correct. It is highlighted when KA is set
+					// or the answer differs from row 0.
+					if (calc_entry == not_set || calc_entry == add_result_table[i])
+					{
+						form_brush.Color = white;
+					}
+				}
+				AddForm.FillRectangle(form_brush, cell);
+
+				string rechen_erg = "__";
+				if (calc_entry != not_set)
+				{
+					rechen_erg = calc_entry.ToString();
+				}
+				DrawText_centered(AddForm, rechen_erg,
+					x, y, dx, l_dist, text_color);
+				y += l_dist;
+			}
+			form_brush.Dispose();
+		}
+
+		void fill_motivation_column(Graphics AddForm, Color text_color)
+		{
+			int i = 0;
+			int x = h_tabs[3];
+			int y = y0_line;
+			int dx = (h_tabs[4] - x);
+
+			for ( ; i < tab_lines -1; i++)
+			{
+				Color check_col = white;
+				if (motivations_verlust[i])
+				{
+					check_col = hilight;
+				}
+				Rectangle cell = new Rectangle(x + 1, y + 1,
+					dx - 2, l_dist - 2);
+
+				SolidBrush form_brush = new SolidBrush(check_col); 
+				AddForm.FillRectangle(form_brush, cell);
+				DrawText_centered(AddForm, "MV",
+					x, y, dx, l_dist, text_color);
+				y += l_dist;
+			}
+
+		}
+
+
+		void fill_unresolved_result(Graphics AddForm, Color text_color)
+		{
+			int i = 0;
+			int x = h_tabs[4];
+			int y = y0_line;
+			int dx = (h_tabs[5] - x);
+
+			for ( ; i < tab_lines -1; i++)
+			{
+				Color check_col = white;
+				if (unresolved_result[i])
+				{
+					check_col = hilight;
+				}
+				Rectangle cell = new Rectangle(x + 1, y + 1,
+					dx - 2, l_dist - 2);
+
+				SolidBrush form_brush = new SolidBrush(check_col);
+				AddForm.FillRectangle(form_brush, cell);
+				DrawText_centered(AddForm, "KA",
+					x, y, dx, l_dist, text_color);
+				y += l_dist;
+			}
+
+		}
+
+
+		void fill_explication_column(Graphics AddForm, Color text_color)
+		{
+			string fehler_text = "keine Angabe"; ;
+
+			int i = 0, rechen_erg;
+
+			int x = h_tabs[2] + left_off;
+			int y = y0_line;
+			int dx = h_tabs[3] - x;
+
+			for ( ; i < tab_lines -1; i++)
+			{
+				rechen_erg = work_result[i];
+				if (rechen_erg == not_set)
+				{
+					fehler_text = "keine Angabe";
+				}
+				else
+				{
+					fehler_text = Fehler_bezeichnung(i, rechen_erg);
+				}
+				DrawText_left(AddForm, fehler_text,
+					x, y, dx, l_dist, text_color);
+				y += l_dist;
+			}
+		}
+
+
+		private void Draw_Form_addition(object sender,
+						System.Windows.Forms.PaintEventArgs e)
+		{
+
+			Graphics AddForm = e.Graphics;
+
+			int x_left = 4;
+			int y_top = 63;
+			int x_right = h_tabs[h_tabs.Length -1];
+			int y_bottom = 428 - 2 * x_left - y_top - 10;
+
+			Rectangle panel = new Rectangle(x_left, y_top + x_left,
+				x_right, y_bottom);
+			Pen pen = new Pen(white, 1);
+			SolidBrush form_brush = new SolidBrush(white);
+
+		    AddForm.DrawRectangle(pen, panel);
+			AddForm.FillRectangle(form_brush, panel);
+
+			pen = new Pen(grid_color, 2);
+
+			// Row height and first row position are set only while painting. Clicks and partial
+			// redraws use them, so they see the field defaults until the first paint. With
+			// y_bottom = 428 - 8 - 63 - 10 = 347, l_dist = (347 - 20)/9 = 36 and y0_line = 63 + 4
+			// + 10 + 36 + 10 = 123.
+			l_dist = (y_bottom - 2 * tab_rand)/tab_lines;
+
+			int help_y = y_top + x_left + tab_rand + l_dist + 10;
+			y0_line = help_y;
+			// With those numbers the lines run from 123 to 411 in steps of 36: nine lines bounding
+			// eight rows.
+			while (help_y < 428 - x_left)
+			{
+				AddForm.DrawLine(pen, tab_rand, help_y, x_right, help_y);
+				help_y += l_dist;
+			}
+		
+			int yu_line = help_y - l_dist;
+
+			AddForm.DrawLine(pen, tab_rand, y0_line, tab_rand, yu_line);
+
+
+			for (int i = 0; i < h_tabs.Length; i++)
+			{
+				if (i == 1)
+				{
+					// Only the line at h_tabs[1] reaches up into the header row.
+					AddForm.DrawLine(pen, h_tabs[i], y0_line - l_dist, h_tabs[i], yu_line);
+				}
+				else
+				{
+					AddForm.DrawLine(pen, h_tabs[i], y0_line, h_tabs[i], yu_line);
+				}
+			}
+
+			int x = h_tabs[1];
+			int y = y0_line - l_dist;
+			int dx = x - tab_rand;
+			int dy = l_dist;
+			DrawText_right(AddForm, "Aufgabe",
+				tab_rand, y, dx - tab_rand, dy, text_color);
+			DrawText_left(AddForm, "Rechenergebnis",
+				x + tab_rand, y, dx, dy, text_color);
+			dx = h_tabs[4] - x - tab_rand;
+			DrawText_left(AddForm, "MV = Motivationsverlust",
+				x + tab_rand + 150, y - 20, dx - tab_rand, dy, text_color);
+			DrawText_left(AddForm, "KA = Aufgabe nicht gerechnet",
+				x + tab_rand + 150, y, dx - tab_rand, dy, text_color);
+
+
+			// text_matrix_add holds pairs of item number and task, hence j steps by two.
+			for (int i = 0, j = 0; i < tab_lines - 1 ; i++)
+			{
+				x = tab_rand;
+				y += l_dist;
+				dx = h_tabs[0] - x;
+				DrawText_centered(AddForm, text_matrix_add[j],
+					x, y, dx, dy, text_color);
+				x += dx;
+				dx = h_tabs[1] - x;
+				DrawText_centered(AddForm, text_matrix_add[j + 1],
+					x, y, dx, dy, text_color);
+				j += 2;
+			}
+
+			fill_result_column(AddForm, text_color);
+
+			fill_explication_column(AddForm, text_color);
+
+			fill_motivation_column(AddForm, text_color);
+
+			fill_unresolved_result(AddForm, text_color);
+
+		}
+
+
+		void DrawText_centered(Graphics CliWin, string Text, 
+			int x, int y, int dx, int dy, Color color)
+		{
+			Font form_font = new Font("Arial", 10, FontStyle.Regular,
+				GraphicsUnit.Point);
+
+			SizeF size = CliWin.MeasureString(Text, form_font);
+
+			int form_x = x + (dx - (int) size.Width)/2;
+			int form_y = y + (dy - (int) size.Height)/2;
+
+			SolidBrush form_brush = new SolidBrush(color);
+
+			CliWin.DrawString(Text, form_font, form_brush,
+				(float) form_x, (float) form_y);
+
+			form_brush.Dispose();
+			form_font.Dispose();
+		}
+
+
+		void DrawText_left(Graphics CliWin, string Text, 
+			int x, int y, int dx, int dy, Color color)
+		{
+			Font form_font = new Font("Arial", 10, FontStyle.Regular,
+				GraphicsUnit.Point);
+
+			SizeF size = CliWin.MeasureString(Text, form_font);
+
+			int form_x = x;
+			int form_y = y + (dy - (int) size.Height)/2;
+
+			SolidBrush form_brush = new SolidBrush(color);
+
+			CliWin.DrawString(Text, form_font, form_brush,
+				(float) form_x, (float) form_y);
+
+			form_brush.Dispose();
+			form_font.Dispose();
+		}
+
+
+		void DrawText_right(Graphics CliWin, string Text, 
+			int x, int y, int dx, int dy, Color color)
+		{
+			Font form_font = new Font("Arial", 10, FontStyle.Regular,
+				GraphicsUnit.Point);
+
+			SizeF size = CliWin.MeasureString(Text, form_font);
+
+			int form_x = x + dx - (int) size.Width;
+			int form_y = y + (dy - (int) size.Height)/2;
+
+			SolidBrush form_brush = new SolidBrush(color);
+
+			CliWin.DrawString(Text, form_font, form_brush,
+				(float) form_x, (float) form_y);
+
+			form_brush.Dispose();
+			form_font.Dispose();
+		}
+
+
+		/// <summary>
+		/// MV leaves the answer untouched, so an item can carry both.
+		/// </summary>
+		void Toggle_Motivations_Verlust(Graphics AddForm, int n_line)
+		{
+			Color check_col = white;
+			if (motivations_verlust[n_line])
+			{
+				motivations_verlust[n_line] = false;
+			}
+			else
+			{
+				motivations_verlust[n_line] = true;
+				check_col = hilight;
+			}
+			int x = h_tabs[3];
+			int y = y0_line + n_line * l_dist;
+			int dx = h_tabs[4] - x;
+
+			Rectangle cell = new Rectangle(x + 1, y + 1,
+				dx - 2, l_dist - 2);
+
+			SolidBrush form_brush = new SolidBrush(check_col); 
+			AddForm.FillRectangle(form_brush, cell);
+
+			DrawText_centered(AddForm, "MV",
+				x, y, dx, l_dist, text_color);
+		}
+
+		void Toggle_unresolved_result(Graphics AddForm, int n_line)
+		{
+			Color check_col = white;
+			if (unresolved_result[n_line])
+			{
+				unresolved_result[n_line] = false;
+			}
+			else
+			{
+				// Setting KA discards any entered answer. Clearing KA leaves the item empty.
+				unresolved_result[n_line] = true;
+				check_col = hilight;
+				work_result[n_line] = not_set;
+			}
+			int x = h_tabs[1];
+			int y = y0_line + n_line * l_dist;
+			int dx = h_tabs[2] - x;
+
+			Rectangle cell = new Rectangle(x + 1, y + 1,
+				dx - 2, l_dist - 2);
+
+			SolidBrush form_brush = new SolidBrush(check_col); 
+			AddForm.FillRectangle(form_brush, cell);
+
+			DrawText_centered(AddForm, "__",
+				x, y, dx, l_dist, text_color);
+
+			x = h_tabs[4];
+			dx = h_tabs[5] - x;
+
+			cell = new Rectangle(x + 1, y + 1,
+				dx - 2, l_dist - 2);
+
+			AddForm.FillRectangle(form_brush, cell);
+
+			DrawText_centered(AddForm, "KA",
+				x, y, dx, l_dist, text_color);
+
+		}
+
+
+		void Set_result_focus(Graphics AddForm, int n_line)
+		{
+			int x = h_tabs[1];
+			int y = y0_line + n_line * l_dist;
+			int dx = h_tabs[2] - x;
+
+            Rectangle com_cell = new Rectangle(x + 1, y + 1,
+				dx - 2, l_dist - 2);
+
+			SolidBrush form_brush = new SolidBrush(white); 
+			AddForm.FillRectangle(form_brush, com_cell);
+			form_brush.Dispose();
+
+			com_cell.X += 2;
+			com_cell.Y += 2;
+			com_cell.Height -= 4;
+			com_cell.Width -= 4;
+			
+			Pen pen = new Pen(hilight, 4); 
+			AddForm.DrawRectangle(pen, com_cell);
+			pen.Dispose();
+
+			int rechen_erg = work_result[n_line];
+
+			// Opening an empty cell fills in the correct result from row 0 and stores it, so
+			// confirming without typing records a correct answer.
+			if (rechen_erg == not_set)
+			{
+				rechen_erg = add_result_table[n_line];
+				work_result[n_line] = rechen_erg;
+			}
+			string help = rechen_erg.ToString();
+
+			DrawText_centered(AddForm, help, x, y, dx, l_dist, text_color);
+		}
+
+		void show_explication_column(Graphics AddForm, int i_line)
+		{
+			string fehler_text = "keine Angabe"; ;
+
+			int x = h_tabs[2] + left_off;
+			int y = y0_line + i_line * l_dist;
+			int dx = h_tabs[3] - x;
+
+			Rectangle cell = new Rectangle(x + 1, y + 1,
+				dx - 2, l_dist - 2);
+
+			SolidBrush form_brush = new SolidBrush(white);
+
+			AddForm.FillRectangle(form_brush, cell);
+
+			form_brush.Dispose();
+
+			int rechen_erg = work_result[i_line];
+
+			if (rechen_erg != not_set)
+			{
+				fehler_text = Fehler_bezeichnung(i_line, rechen_erg);
+			}
+
+			DrawText_left(AddForm, fehler_text, x, y, dx, l_dist, text_color);
+		}
+
+		/// <summary>
+		/// Ends editing. The cell is repainted highlighted if the answer is wrong, or white if it
+		/// is empty or correct. Then its error text is updated and result_line is cleared.
+		/// </summary>
+		void Reset_result_focus(Graphics AddForm)
+		{
+			if (result_line == 0) return;
+
+			result_line--;
+			Color frame_col = hilight;
+
+			int x = h_tabs[1];
+			int y = y0_line + result_line * l_dist;
+			int dx = h_tabs[2] - x;
+
+			Rectangle com_cell = new Rectangle(x + 1, y + 1,
+				dx - 2, l_dist - 2);
+
+			int rechen_erg = work_result[result_line];
+
+			if (rechen_erg == not_set || 
+				rechen_erg == add_result_table[result_line])
+			{
+				frame_col = white;
+			}
+			SolidBrush form_brush = new SolidBrush(frame_col);
+
+			AddForm.FillRectangle(form_brush, com_cell);
+
+			form_brush.Dispose();
+
+			string ergebnis = "__";
+
+			if (rechen_erg != not_set)
+			{
+				ergebnis = rechen_erg.ToString();
+			}
+
+			DrawText_centered(AddForm, ergebnis, x, y, dx, l_dist, text_color);
+
+			// update explication fiel
+			show_explication_column(AddForm, result_line);
+
+			result_line = 0;
+			dig_count = 0;
+		}
+
+		private void FormAddition_Click(object sender, System.EventArgs e)
+		{
+			MouseEventArgs me = (MouseEventArgs) e;
+			int mouse_x = me.X;
+			int mouse_y = me.Y - y0_line;
+
+			if (mouse_y < 0) return;
+
+			int i_line = mouse_y/l_dist;
+
+			if (i_line >= work_result.Length) return;
+
+			int i_cell = 1;
+			int i_max = h_tabs.Length;
+			bool found = false;
+
+			// i_cell is incremented once more after the match, so it ends one past the edge found:
+			// 3 is the result column, 5 MV, 6 KA. Clicks at or right of 500 are ignored.
+			for ( ; i_cell < i_max && !found; i_cell++)
+			{
+				if (mouse_x < h_tabs[i_cell])
+				{
+					found = true;
+				}
+			}
+			// outside active field
+			if (!found) return;
+
+			Graphics AddForm = this.CreateGraphics();
+
+			// Any click first commits a cell that is still being edited.
+			Reset_result_focus(AddForm);
+
+			if (i_cell == 3)
+			{
+				Set_result_focus(AddForm, i_line);
+				// result_line is one-based so that 0 means no cell is being edited. dig_count 3
+				// makes the next digit start a new value.
+				result_line = i_line + 1;
+				dig_count = 3;
+			}
+			else if (i_cell == 5)
+			{
+				Toggle_Motivations_Verlust(AddForm, i_line);
+			}
+			if (i_cell == 6)
+			{
+				Toggle_unresolved_result(AddForm, i_line);
+				Reset_result_focus(AddForm);
+				show_explication_column(AddForm, i_line);
+			}
+			
+			AddForm.Dispose();
+		}
+
+		private void FormAddition_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		{
+
+			char key_nr = e.KeyChar;
+			
+			if (result_line == 0) return;
+
+			int r_line = result_line -1;
+
+			Graphics AddForm = this.CreateGraphics();
+
+			// Backspace clears the answer to not_set and ends editing.
+			if (key_nr == 8)
+			{
+				work_result[r_line] = not_set;
+				dig_count = 3;
+				Reset_result_focus(AddForm);
+			}
+			else
+			{
+				// char is unsigned, so characters below '0' wrap to large values and fail the > 9
+				// test. The < 0 test never fires.
+				key_nr -= (char) 0x30;
+
+				if (key_nr < 0 || key_nr > 9)  return;
+
+				// At most three digits per entry.
+				if (dig_count == 0) return;
+
+				// The first digit after opening a cell replaces the prefilled value.
+				if (dig_count == 3) work_result[r_line] = 0;
+
+			    int in_wert = work_result[r_line]*10 + key_nr; 
+
+				work_result[r_line] = in_wert;
+				dig_count--;
+				Set_result_focus(AddForm, r_line);
+			}
+			e.Handled = true;
+
+		}
+
+
+		/// <summary>
+		/// Clears only add_result. The flag arrays are rebuilt from it when the next form is
+		/// constructed.
+		/// </summary>
+		public static void FormAddition_Reset()
+		{
+			for (int i = 0; i < add_result.Length; i++)
+			{
+				add_result[i] = not_set;
+			}
+		}
+
+
+		/// <summary>
+		/// Ranks the nonzero add_histo slots by frequency, highest first, using an insertion sort.
+		/// add_category[k] is the category of add_profil[k]. The strict &gt; keeps ties in category
+		/// order. Example: slots 0 = 5, 3 = 2 and 13 = 2 give 5, 2, 2 with categories 0, 3, 13. It
+		/// stops when the histogram is exhausted or 40 entries are filled. Past the filled part
+		/// add_profil is zero, while add_category keeps earlier values.
+		/// </summary>
+		void built_add_profile()
+		{
+			System.Array.Clear(add_profil, 0, add_profil.Length);
+			int max_pos = add_histo.Length;
+			int pos = 0, profil_len = 0;
+			for (int j = 0; profil_len < add_profil.Length; j++)
+			{
+				while (j < max_pos && add_histo[j] == 0) j++;
+
+				if (j == max_pos) return;
+
+				int fehler_freq = add_histo[j];
+
+				// insert the new value at postion j
+				pos = profil_len;
+				bool search_insert = true;
+				while (pos > 0 && search_insert != false)
+				{
+					// go on until you find a smaller one
+					// and always move the others one up
+					if (fehler_freq > add_profil[pos - 1])
+					{
+						add_profil[pos] = add_profil[pos - 1];
+						add_category[pos] = add_category[pos - 1];
+						pos--;
+					}
+					else
+					{
+						search_insert = false;
+					}
+				}
+				// here fill in the new values at position j
+				add_profil[pos] = fehler_freq;
+				add_category[pos] = j;
+				profil_len++;
+			}
+
+		}
+
+
+		/// <summary>
+		/// Loads stored results and recomputes the counts, histogram and ranking. The temporary
+		/// form only serves to reach the instance methods. Its constructor reads the old
+		/// add_result, which the loop then overwrites. arrAddResult needs at least n_test entries
+		/// that parse as int.
+		/// </summary>
+		public static void restore_Ergebnisse_Addition(ArrayList arrAddResult)
+		{
+			FormAddition temp =  new FormAddition();
+			motivationsverlust_count = 0;
+
+			unresolved_count = 0;
+
+			add_correct = 0;
+
+			int arr_len = add_result.Length;
+			for (int i = 0; i < arr_len; i++)
+			{
+				int wert = int.Parse(arrAddResult[i].ToString());
+				add_result[i] = wert;
+				if (wert == add_result_table[i])
+				{
+					// Compares the raw stored value, flags included, so a flagged item never
+					// counts as correct. Example: item 0 stored as 17 sets bit 0; stored as 1041
+					// it does not.
+					add_correct |= 1<<i;
+				}
+				motivations_verlust[i] = false;
+				if ((wert & MV_bit) == MV_bit)
+				{
+					wert &= ~MV_bit;
+					motivations_verlust[i] = true;
+					motivationsverlust_count++;
+				}
+				unresolved_result[i] = false;
+				if ((wert & KA_bit) == KA_bit)
+				{
+					wert &= ~KA_bit;
+					unresolved_result[i] = true;
+					unresolved_count++;
+				}
+				// Flags are stripped here because fehler_statistik expects plain answers.
+				temp.work_result[i] = wert;
+			}
+			temp.fehler_statistik();
+			temp.built_add_profile();
+		}
+
+
+
+
+		protected override bool ProcessCmdKey(ref Message msg,
+			Keys keyData)
+		{
+			int r_line = result_line;
+
+			// Enter is consumed only while a cell is being edited; otherwise it passes on to
+			// normal handling.
+			if (r_line == 0) return false;
+
+
+			if (keyData == Keys.Enter || keyData == Keys.Return)
+			{
+				Graphics AddForm = this.CreateGraphics();
+				Reset_result_focus(AddForm);
+				return true;
+			}
+
+
+			return false;
+
+		}
+
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form Designer generated code
+
+		private void InitializeComponent()
+		{
+			this.label17 = new System.Windows.Forms.Label();
+			this.btnCancel = new System.Windows.Forms.Button();
+			this.btnOK = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// label17
+			// 
+			this.label17.BackColor = System.Drawing.SystemColors.GradientActiveCaption;
+			this.label17.Font = new System.Drawing.Font("Arial", 11.25F,
+				System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,
+				((System.Byte)(0)));
+			this.label17.ForeColor = System.Drawing.Color.DarkBlue;
+			this.label17.Location = new System.Drawing.Point(0, 0);
+			this.label17.Name = "label17";
+			this.label17.Size = new System.Drawing.Size(508, 63);
+			this.label17.TabIndex = 18;
+			this.label17.Text = "Geben Sie bitte die Ergebnisse ein. Der Rohwert wird automatisch berechnet.";
+			this.label17.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			// 
+			// btnCancel
+			// 
+			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnCancel.Location = new System.Drawing.Point(320, 423);
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Size = new System.Drawing.Size(100, 35);
+			this.btnCancel.TabIndex = 82;
+			this.btnCancel.Text = "&Abbrechen";
+			this.btnCancel.UseVisualStyleBackColor = true;
+			// 
+			// btnOK
+			// 
+			this.btnOK.Location = new System.Drawing.Point(214, 423);
+			this.btnOK.Name = "btnOK";
+			this.btnOK.Size = new System.Drawing.Size(100, 35);
+			this.btnOK.TabIndex = 81;
+			this.btnOK.Text = "&OK";
+			this.btnOK.UseVisualStyleBackColor = true;
+			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+			// 
+			// FormAddition
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.BackColor = System.Drawing.SystemColors.Menu;
+			this.ClientSize = new System.Drawing.Size(508, 464);
+			this.Controls.Add(this.btnCancel);
+			this.Controls.Add(this.btnOK);
+			this.Controls.Add(this.label17);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.KeyPreview = true;
+			this.Name = "FormAddition";
+			this.Text = "Auswertung Addition";
+			this.Paint += new System.Windows.Forms.PaintEventHandler(this.Draw_Form_addition);
+			this.Click += new System.EventHandler(this.FormAddition_Click);
+			this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormAddition_KeyPress);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+	}
+}
