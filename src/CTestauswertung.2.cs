@@ -52,8 +52,14 @@ namespace ZarekiR
 			TB_Hauptwert = "Bedingung nicht erfüllt";
 			Arithmetik_Klasse_subtraktion = "";
 			tb_arithmetik_4a = "nicht zutreffend";
+			tb_arithmetik_4a2 = "nicht zutreffend";
+			tb_arithmetik_4b = "nicht zutreffend";
+			tb_arithmetik_4b2 = "nicht zutreffend";
+			text_Zählfertigkeiten_Kurzversion = "keine Werte unter 1";
 			TB_Subtest_gruppe = "Bedingung nicht erfüllt";
 			b_Faktor = 0;
+			SubText1 = "Kein schwacher Item";
+			TextbausteinNr = "nicht zutreffend";
 			_InitProzentrangValues();
 			decimal iqWert = default(decimal);
 			// An empty IQ entry leaves iqWert at 0. Every later IQ branch tests iqWert > 0, so 0
@@ -1233,7 +1239,7 @@ namespace ZarekiR
 			formMain.rtbEngineView.Text += "\n";
 			// Bits 1, 2 and 4 mark the three counting values below 0.8. Single values map to
 			// S1–S3, the pairs 1+2, 1+4 and 2+4 to S4–S6, and all three to S7. A mask of 0 assigns
-			// nothing, so SubText1 stays as it was.
+			// nothing, so SubText1 keeps "Kein schwacher Item" from the start of the evaluation.
 			int schwacheZaehlMaske = 0;
 			if (m_dVerbaleZahlSequenz < 0.8) {
 				schwacheZaehlMaske++;

@@ -84,11 +84,11 @@ namespace ZarekiR
 		public bool	VB_Vermeidungsverhalten;
 
 		/// <summary>
-		/// The trailing backslash is needed because SaveTest appends the id directly to this path.
+		/// The trailing separator is needed because SaveTest appends the id directly to this path.
 		/// The folder is not created here, and if it is missing the save fails and the examiner
 		/// sees the warning.
 		/// </summary>
-		private string m_DBFolder = Application.StartupPath + @"\db\";
+		private string m_DBFolder = Singleton.Instance.m_sDBPath;
 
 		// This constructor is private, it's only used by the methods that create a record
 		private Zarekitest() 

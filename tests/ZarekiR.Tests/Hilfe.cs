@@ -81,6 +81,15 @@ namespace ZarekiR.Tests
 			return t.GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).Invoke(null, arrArgumente);
 		}
 
+		/// <summary>
+		/// Calls a handler or helper of the form as the program does.
+		/// </summary>
+		internal static void Klick(object o, string sName)
+		{
+			MethodInfo mi = o.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+			mi.Invoke(o, mi.GetParameters().Length == 0 ? null : new object[] { o, EventArgs.Empty });
+		}
+
 		internal static T Feld<T>(object o, string sName)
 		{
 			return (T)o.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
