@@ -261,7 +261,7 @@ namespace ZarekiR
 			static_data.DiaText_oben2 = arrMm[7] * 100 / 254;
 			static_data.mm_DiaText_rechts2 = arrMm[8];
 			static_data.DiaText_rechts2 = arrMm[8] * 100 / 254;
-			static_data.Schriftgröße = (int)numericUpDownSchriftgroesse.Value;
+			static_data.Schriftgröße = (int)_Zahl(numericUpDownSchriftgroesse);
 			static_data.Absender_Text = textBoxAbsender.Text.Replace("\r\n", "\n");
 
 			// The 19 fields are the first 19 int fields of static_data in their declaration order.
@@ -275,6 +275,17 @@ namespace ZarekiR
 				static_data.mm_DiaText_oben2, static_data.mm_DiaText_rechts2 });
 			CAppSettings._DeleteAppSettings();
 			CAppSettings._SaveAppSettings(arrWerte);
+		}
+
+		/// <summary>
+		/// The shown number of a field, within its limits. Under Mono the first text typed into a
+		/// NumericUpDown is not marked as edited, so Value would keep the previous number.
+		/// </summary>
+		private static decimal _Zahl(NumericUpDown nud)
+		{
+			decimal dWert;
+			if (!decimal.TryParse(nud.Text, out dWert)) return nud.Value;
+			return Math.Max(nud.Minimum, Math.Min(nud.Maximum, dWert));
 		}
 
 		private void _AktualisiereTestpersonen()
@@ -436,12 +447,17 @@ namespace ZarekiR
 			arrTest.Add(dateTimePickerTestdatum.Value.ToShortDateString());
 			arrTest.Add(static_data.Testperson_ref);
 			arrTest.Add(m_sGeburtsdatum);
-			arrTest.Add(numericUpDownKlasse.Value.ToString());
+			arrTest.Add(_Zahl(numericUpDownKlasse).ToString());
 			// IQ 0 means "not given", stored as an empty field.
-			arrTest.Add(numericUpDownIQ.Value > 0 ? numericUpDownIQ.Value.ToString() : "");
+			arrTest.Add(_Zahl(numericUpDownIQ) > 0 ? _Zahl(numericUpDownIQ).ToString() : "");
 			arrTest.Add(comboBoxTestleiter.Text);
 			arrTest.Add(m_sTestperson);
-			foreach (NumericUpDown nud in arrRohwerte) arrTest.Add(nud.Value.ToString());
+			decimal [] arrRoh = new decimal[arrRohwerte.Length];
+			for (int i = 0; i < arrRoh.Length; i++)
+			{
+				arrRoh[i] = _Zahl(arrRohwerte[i]);
+				arrTest.Add(arrRoh[i].ToString());
+			}
 			foreach (CheckBox cb in arrSubtest1) arrTest.Add(cb.Checked.ToString());
 			foreach (CheckBox cb in arrVerhalten) arrTest.Add(cb.Checked.ToString());
 			foreach (int iErgebnis in FormAddition.add_result) arrTest.Add(iErgebnis.ToString());
@@ -451,11 +467,11 @@ namespace ZarekiR
 
 			Zarekitest zTest = new Zarekitest(sTestId, static_data.Testperson_ref,
 				dateTimePickerTestdatum.Value, comboBoxTestleiter.Text,
-				arrRohwerte[0].Value, arrRohwerte[1].Value, arrRohwerte[2].Value, arrRohwerte[3].Value,
-				arrRohwerte[4].Value, arrRohwerte[5].Value, arrRohwerte[6].Value, arrRohwerte[7].Value,
-				arrRohwerte[8].Value, arrRohwerte[9].Value, arrRohwerte[10].Value, arrRohwerte[11].Value,
-				arrRohwerte[12].Value, arrRohwerte[13].Value, arrRohwerte[14].Value, arrRohwerte[15].Value,
-				arrRohwerte[16].Value, arrRohwerte[17].Value, arrRohwerte[18].Value, arrRohwerte[19].Value,
+				arrRoh[0], arrRoh[1], arrRoh[2], arrRoh[3],
+				arrRoh[4], arrRoh[5], arrRoh[6], arrRoh[7],
+				arrRoh[8], arrRoh[9], arrRoh[10], arrRoh[11],
+				arrRoh[12], arrRoh[13], arrRoh[14], arrRoh[15],
+				arrRoh[16], arrRoh[17], arrRoh[18], arrRoh[19],
 				arrSubtest1[0].Checked, arrSubtest1[1].Checked, arrSubtest1[2].Checked, arrSubtest1[3].Checked,
 				arrSubtest1[4].Checked, arrSubtest1[5].Checked, arrSubtest1[6].Checked, arrSubtest1[7].Checked,
 				arrSubtest1[8].Checked, arrSubtest1[9].Checked, arrSubtest1[10].Checked, arrSubtest1[11].Checked,

@@ -44,7 +44,8 @@ namespace ZarekiR.Tests
 			Hilfe.Klick(formMain, "_AktualisiereTestleiter");
 			Hilfe.Feld<ListView>(formMain, "listViewTestpersonen").Items[0].Selected = true;
 			NumericUpDown[] arrRohwerte = Hilfe.Feld<NumericUpDown[]>(formMain, "arrRohwerte");
-			for (int i = 0; i < arrRohwerte.Length; i++) arrRohwerte[i].Value = Hilfe.Maxima[i] / 2;
+			// Typed text, as a user enters it.
+			for (int i = 0; i < arrRohwerte.Length; i++) arrRohwerte[i].Text = (Hilfe.Maxima[i] / 2).ToString();
 			Hilfe.Feld<NumericUpDown>(formMain, "numericUpDownKlasse").Value = 2;
 			Hilfe.Feld<CheckBox[]>(formMain, "arrVerhalten")[8].Checked = true;
 			FormAddition.add_result[1] = 15;
