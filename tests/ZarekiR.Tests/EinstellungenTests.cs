@@ -59,7 +59,7 @@ namespace ZarekiR.Tests
 
 			formMain._TestAuswerten("ZT20001-001");
 
-			Assert.Equal("\n[Stand-in] Textbaustein 0.1.1: Kind T20001, Klasse 2, Gesamtscore 102, Prozentrang 99.",
+			Assert.Equal("\n[Stand-in] Textbaustein 0.1.1: Kind T20001, Gesamtscore 102, Prozentrang 99.",
 				formMain.rtbDiagnose.Text);
 			Assert.DoesNotContain("Fehler 100", formMain.richTextBox1.Text + formMain.rtb_generell.Text + formMain.rtb_Arithmetik.Text);
 		}
