@@ -1789,12 +1789,13 @@ namespace ZarekiR
 				TB_schwächster_Faktor = "0.3.0.4";
 			}
 			formMain.rtbEngineView.Text += "\nTextbaustein schwächster Faktor :" + TB_schwächster_Faktor;
+			TB_kritischer_Subtest = "trifft nicht zu";
 			TB_LV_kritischer_Subtest = "trifft nicht zu";
 			TB_LV2_kritischer_Subtest = "trifft nicht zu";
 			// Uses the subtest bit mask built in the percentile loop. Single bits give the 1.1.x
 			// long-form blocks, with grade variants for subtests 3, 5, 8 and 12. Two-bit masks
 			// give the 1.2.x blocks. Example: 384 = 128 + 256 is 6a with 6b, giving "1.2.12".
-			// Masks with no case leave TB_kritischer_Subtest as it was.
+			// Masks with no case leave TB_kritischer_Subtest at "trifft nicht zu".
 			switch (kritischeSubtestMaske) {
 			case 1:
 				TB_kritischer_Subtest = "1.1.1";
@@ -3880,6 +3881,7 @@ namespace ZarekiR
 				ergebnis = "true";
 			}
 			formMain.rtbEngineView.Text += "\n    Bedingung erfüllt für cstring sprachlicher Subtyp 2 = " + ergebnis;
+			Subtyp_differenz_sprachlich = quotientSprachlich - quotientArabisch;
 			ergebnis = "false";
 			if (Subtyp_differenz_sprachlich < 0.01) {
 				ergebnis = "true";
@@ -4191,7 +4193,6 @@ namespace ZarekiR
 				antwort_Tiefgreifender = "true";
 			}
 			formMain.rtbEngineView.Text += "\nBedingung für cstring tiefgreifender Subtyp erfüllt = " + antwort_Tiefgreifender;
-			Subtyp_differenz_sprachlich = quotientSprachlich - quotientArabisch;
 			ergebnis = "false";
 			if (Subtyp_differenz_sprachlich < 0.01) {
 				ergebnis = "true";
