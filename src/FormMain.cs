@@ -207,10 +207,10 @@ namespace ZarekiR
 				static_data.mm_DiaText_rechts1 = w[16];
 				static_data.mm_DiaText_oben2 = w[17];
 				static_data.mm_DiaText_rechts2 = w[18];
-				static_data.DiaText_oben1 = static_data.mm_DiaText_oben1 * 100 / 254;
-				static_data.DiaText_rechts1 = static_data.mm_DiaText_rechts1 * 100 / 254;
-				static_data.DiaText_oben2 = static_data.mm_DiaText_oben2 * 100 / 254;
-				static_data.DiaText_rechts2 = static_data.mm_DiaText_rechts2 * 100 / 254;
+				static_data.DiaText_oben1 = _Zoll(static_data.mm_DiaText_oben1);
+				static_data.DiaText_rechts1 = _Zoll(static_data.mm_DiaText_rechts1);
+				static_data.DiaText_oben2 = _Zoll(static_data.mm_DiaText_oben2);
+				static_data.DiaText_rechts2 = _Zoll(static_data.mm_DiaText_rechts2);
 			}
 			int [] arrMm = {
 				static_data.mm_Abstand_links, static_data.mm_Abstand_oben, static_data.mm_Anschriftfeld_Breite,
@@ -242,25 +242,24 @@ namespace ZarekiR
 					return;
 				}
 			}
-			// Each 1/100-inch value is its mm_ value (tenths of a millimetre) / 2.54, truncated.
 			static_data.mm_Abstand_links = arrMm[0];
-			static_data.Abstand_links = arrMm[0] * 100 / 254;
+			static_data.Abstand_links = _Zoll(arrMm[0]);
 			static_data.mm_Abstand_oben = arrMm[1];
-			static_data.Abstand_oben = arrMm[1] * 100 / 254;
+			static_data.Abstand_oben = _Zoll(arrMm[1]);
 			static_data.mm_Anschriftfeld_Breite = arrMm[2];
-			static_data.Anschriftfeld_Breite = arrMm[2] * 100 / 254;
+			static_data.Anschriftfeld_Breite = _Zoll(arrMm[2]);
 			static_data.mm_Anschriftfeld_Höhe = arrMm[3];
-			static_data.Anschriftfeld_Höhe = arrMm[3] * 100 / 254;
+			static_data.Anschriftfeld_Höhe = _Zoll(arrMm[3]);
 			static_data.mm_Anschriftfeld_Textabstand = arrMm[4];
-			static_data.Anschriftfeld_Textabstand = arrMm[4] * 100 / 254;
+			static_data.Anschriftfeld_Textabstand = _Zoll(arrMm[4]);
 			static_data.mm_DiaText_oben1 = arrMm[5];
-			static_data.DiaText_oben1 = arrMm[5] * 100 / 254;
+			static_data.DiaText_oben1 = _Zoll(arrMm[5]);
 			static_data.mm_DiaText_rechts1 = arrMm[6];
-			static_data.DiaText_rechts1 = arrMm[6] * 100 / 254;
+			static_data.DiaText_rechts1 = _Zoll(arrMm[6]);
 			static_data.mm_DiaText_oben2 = arrMm[7];
-			static_data.DiaText_oben2 = arrMm[7] * 100 / 254;
+			static_data.DiaText_oben2 = _Zoll(arrMm[7]);
 			static_data.mm_DiaText_rechts2 = arrMm[8];
-			static_data.DiaText_rechts2 = arrMm[8] * 100 / 254;
+			static_data.DiaText_rechts2 = _Zoll(arrMm[8]);
 			static_data.Schriftgröße = (int)_Zahl(numericUpDownSchriftgroesse);
 			static_data.Absender_Text = textBoxAbsender.Text.Replace("\r\n", "\n");
 
@@ -275,6 +274,14 @@ namespace ZarekiR
 				static_data.mm_DiaText_oben2, static_data.mm_DiaText_rechts2 });
 			CAppSettings._DeleteAppSettings();
 			CAppSettings._SaveAppSettings(arrWerte);
+		}
+
+		/// <summary>
+		/// The 1/100-inch twin of an mm_ value (tenths of a millimetre): value / 2.54, truncated.
+		/// </summary>
+		private static int _Zoll(int iMm)
+		{
+			return iMm * 100 / 254;
 		}
 
 		/// <summary>
@@ -449,7 +456,8 @@ namespace ZarekiR
 			arrTest.Add(m_sGeburtsdatum);
 			arrTest.Add(_Zahl(numericUpDownKlasse).ToString());
 			// IQ 0 means "not given", stored as an empty field.
-			arrTest.Add(_Zahl(numericUpDownIQ) > 0 ? _Zahl(numericUpDownIQ).ToString() : "");
+			decimal dIQ = _Zahl(numericUpDownIQ);
+			arrTest.Add(dIQ > 0 ? dIQ.ToString() : "");
 			arrTest.Add(comboBoxTestleiter.Text);
 			arrTest.Add(m_sTestperson);
 			decimal [] arrRoh = new decimal[arrRohwerte.Length];
