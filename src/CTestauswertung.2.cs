@@ -1434,11 +1434,11 @@ namespace ZarekiR
 			string subtypBaustein = "";
 			int subtypMaske = 0;
 			double subtypDifferenz = zweitSubtypWert - schwaechsterSubtypWert;
-			// A gap above 0.01 gives one subtype block, 0.2.1–0.2.3. Otherwise the weakest and
-			// second types form a mask: 3 pervasive+verbal → 0.2.4, 5 pervasive+arabic → 0.2.5, 6
-			// verbal+arabic → 0.2.6. When both values hit the same type's bit, no case matches and
-			// the block stays empty.
-			if (subtypDifferenz > 0.01) {
+			// A gap above 0.01 or an exact tie gives one subtype block, 0.2.1–0.2.3, for the
+			// reported subtype (on a tie the first of pervasive, verbal and arabic). Otherwise the
+			// weakest and second types form a mask: 3 pervasive+verbal → 0.2.4, 5 pervasive+arabic
+			// → 0.2.5, 6 verbal+arabic → 0.2.6.
+			if (subtypDifferenz > 0.01 || subtypDifferenz == 0.0) {
 				if (subtyp == "Tiefgreifender Subtyp") {
 					subtypBaustein = "0.2.1";
 				}
@@ -1480,8 +1480,7 @@ namespace ZarekiR
 					break;
 				}
 			}
-			// Keeps everything from index 3 on: "0.2.1" becomes "0.8.1". subtypBaustein must have
-			// at least four characters here. An empty block makes Substring(3) throw.
+			// Keeps everything from index 3 on: "0.2.1" becomes "0.8.1".
 			Therapie_empfehlung_Subtyp = "0.8" + subtypBaustein.Substring(3);
 			if (!bDyskalkulie) {
 				subtypBaustein = "keine Dyskalkulie";
@@ -2921,7 +2920,7 @@ namespace ZarekiR
 			// additionsFehlerTexte below uses the category minus one.
 			maxWert = profil[0];
 			if (maxWert > 1) {
-				for (; profil[position] == maxWert; position++) {
+				for (; position < profil.Length && profil[position] == maxWert; position++) {
 					formMain.rtbEngineView.Text += "\n      " + FormAddition.additions_fehler[kategorie[position]] + "   " + maxWert;
 					anzahlGleichStark++;
 				}
@@ -3249,7 +3248,7 @@ namespace ZarekiR
 			position = 0;
 			maxWert = profil[0];
 			if (maxWert > 0) {
-				for (; profil[position] == maxWert; position++) {
+				for (; position < profil.Length && profil[position] == maxWert; position++) {
 					formMain.rtbEngineView.Text += "\n      " + FormSubtraction.subtractions_fehler[kategorie[position]] + "   " + maxWert;
 				}
 			}

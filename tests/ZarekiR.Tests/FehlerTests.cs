@@ -67,6 +67,63 @@ namespace ZarekiR.Tests
 			Assert.Equal("Klappfehler Gesamtoperation", FormSubtraction.subtractions_fehler[17]);
 		}
 
+		// Records that ended the program: every score at its maximum, the Triple module of a child
+		// without dyscalculia, a missing module with longer names beside it, eight subtraction
+		// answers each wrong in its own category.
+		static readonly string[] Abbrueche = {
+			"ZT1-001;2025-05-20;T1;2017-03-01;2;105;Frau Test;Kind;5;4;8;8;8;6;8;6;12;12;12;8;5;6;6;8;3;3;6;6;True;True;True;True;True;True;True;True;True;True;True;True;True;True;True;True;True;True;True;True;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;17;14;24;19;15;25;32;18;12;8;7;13;6;13;15;7;False",
+			"ZT1-002;2025-05-20;T1;2017-03-01;2;92;Frau Test;Kind;5;3;6;6;6;4;5;4;7;6;5;6;5;4;5;5;2;3;1;2;False;False;True;False;True;True;False;False;False;True;False;True;True;True;True;False;False;False;True;False;False;False;False;True;False;True;True;True;False;False;True;False;False;False;False;False;False;17;15;25;19;14;25;32;18;12;8;7;13;6;15;15;9;False",
+			"ZT1-003;2025-05-20;T1;2017-03-01;2;;Frau Test;Kind;0;2;0;1;3;3;1;0;4;1;1;0;1;0;3;0;2;0;2;0;False;False;False;False;False;True;False;False;False;False;False;False;False;False;False;True;False;False;False;False;False;False;False;False;False;False;True;False;False;False;False;True;False;True;False;False;False;15;12;25;19;13;23;33;16;12;8;9;11;4;15;14;7;False",
+			"ZT1-004;2025-05-20;T1;2017-03-01;1;108;Frau Test;Kind;0;0;0;0;2;0;3;3;3;2;1;2;1;1;3;1;1;0;2;3;False;True;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;False;True;True;False;True;19;15;22;21;16;23;33;17;10;9;9;11;4;15;14;5;False"
+		};
+
+		static FormMain Abbruchfaelle(params string[] arrWeitere)
+		{
+			string[] arrZeilen = new string[Abbrueche.Length + arrWeitere.Length + 1];
+			arrZeilen[0] = Hilfe.Testperson("T1");
+			for (int i = 0; i < Abbrueche.Length; i++) arrZeilen[i + 1] = "[zarekitest]" + Abbrueche[i];
+			arrWeitere.CopyTo(arrZeilen, Abbrueche.Length + 1);
+			Hilfe.NeueDatenbank(arrZeilen);
+			return Hilfe.Hauptfenster();
+		}
+
+		[Fact]
+		public void Gleichstand_der_Subtypen_gibt_den_Baustein_des_gemeldeten_Subtyps()
+		{
+			FormMain formMain = Abbruchfaelle(Hilfe.Test("ZT1-005", "T1", 2, new int[20], 0, Hilfe.AddRichtig, Hilfe.SubRichtig));
+			formMain._TestAuswerten("ZT1-001");
+			Assert.Contains("6. Betroffener Subtyp = Tiefgreifender Subtyp", formMain.rtbEngineView.Text);
+
+			// All zero: the same tie, with dyscalculia, so the block is shown.
+			formMain._TestAuswerten("ZT1-005");
+			Assert.Contains("6. Betroffener Subtyp = Tiefgreifender Subtyp", formMain.rtbEngineView.Text);
+			Assert.Contains("Textbaustein Subtypen (0.2) = 0.2.1\n", formMain.rtbEngineView.Text);
+		}
+
+		[Fact]
+		public void Haeufigster_Fehler_listet_alle_acht_gleich_starken_Kategorien()
+		{
+			FormMain formMain = Abbruchfaelle();
+			formMain._TestAuswerten("ZT1-004");
+
+			string sText = formMain.rtbEngineView.Text;
+			int iAnfang = sText.LastIndexOf("Häufigster Fehler: ");
+			string sListe = sText.Substring(iAnfang, sText.IndexOf("\n\n", iAnfang) - iAnfang);
+			Assert.Equal(9, sListe.Split('\n').Length);
+		}
+
+		[Fact]
+		public void Ersatz_Textbausteine_fuer_Triple_Code_und_kuerzere_Namen()
+		{
+			FormMain formMain = Abbruchfaelle();
+			formMain._TestAuswerten("ZT1-002");
+			Assert.Contains("Textbaustein Triple/T 2003", formMain.richTextBox1.Text);
+
+			// Record 3 reads Arithmetik\AA1, which stands beside Arithmetik\AA1.1 as in the real set.
+			formMain._TestAuswerten("ZT1-003");
+			Assert.Contains("Textbaustein Arithmetik/AA1:", Ergebnis(formMain));
+		}
+
 		[Fact]
 		public void Ersatzbaustein_ohne_Punkt_nach_dem_Namen()
 		{
