@@ -42,7 +42,9 @@ namespace ZarekiR
                 arrAppSettings[17].ToString() + ";" +
                 arrAppSettings[18].ToString();
             // The sender text is split at its first newline into fields 19 and 20. For example,
-            // "A\nB" adds ";A;B". Field 20 always exists, so loading finds both fields.
+            // "A\nB" adds ";A;B". Field 20 always exists, so loading finds both fields. A Windows
+            // line break counts as one newline; a ';' would start another field and becomes ','.
+            static_data.Absender_Text = static_data.Absender_Text.Replace("\r\n", "\n").Replace(';', ',');
             int iLength = static_data.Absender_Text.Length;
             if (iLength > 0)
             {
@@ -59,7 +61,8 @@ namespace ZarekiR
                     else
                     {
                         sTestdata += ";" + static_data.Absender_Text.Substring(0, iNewLine);
-                        sTestdata += ";" + static_data.Absender_Text.Substring(iNewLine + 1);
+                        // Further line breaks would end the settings line, so they become spaces.
+                        sTestdata += ";" + static_data.Absender_Text.Substring(iNewLine + 1).Replace('\n', ' ');
                     }
             }
             else

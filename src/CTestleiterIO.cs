@@ -43,9 +43,9 @@ namespace ZarekiR
             bool b = false;
             foreach (String sLine in alDBContent)
             {
-                // A line matches if it contains the tag followed by the name anywhere, so "Anna"
-                // also matches "[testleiter]Annabel". Only the first such line is removed.
-                if (sLine.Contains("[testleiter]" + sTestleiter))
+                // A line matches if it is the tag followed by the name, so "Anna" does not match
+                // "[testleiter]Annabel". Only the first such line is removed.
+                if (sLine == "[testleiter]" + sTestleiter)
                 {
                     b = true;
                     break;

@@ -33,6 +33,8 @@ namespace ZarekiR
         public static int _BerechneAlterTestperson(DateTime dtTestdatum, DateTime dtGeburtsdatum)
         {
             int Alter = dtTestdatum.Year - dtGeburtsdatum.Year;
+            if (dtGeburtsdatum.AddYears(Alter) > dtTestdatum)
+                Alter--;
             return Alter;
         }
 
@@ -145,7 +147,7 @@ namespace ZarekiR
 
             int iIndex = 0;
             int iInccIndex = 0;
-            int[] arrIndex = new int[20];
+            int[] arrIndex = new int[Dataset.Count];
             // Indexes go into arrIndex in ascending file order, so the write pass can step through
             // them with the single cursor i.
             foreach (string line in Dataset)
@@ -175,7 +177,7 @@ namespace ZarekiR
             {
                 foreach (string line in Dataset)
                 {
-                    if (iIndex != arrIndex[i])
+                    if (i == iInccIndex || iIndex != arrIndex[i])
                     {
                         DBWriter.WriteLine(line);
                     }

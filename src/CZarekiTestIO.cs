@@ -137,8 +137,10 @@ namespace ZarekiR
 
             foreach (string sLine in arrFile)
             {
-                if (sLine.IndexOf("[zarekitest]" + sTestId) > -1)
+                if (sLine.IndexOf("[zarekitest]" + sTestId + ";") > -1)
                 {
+                    // A test saved twice is loaded from its last line.
+                    arrTestData.Clear();
                     // The pattern ";" has no regex metacharacters, so this splits on plain
                     // semicolons. Empty fields are kept, so a full line gives 82 entries.
                     string[] words = System.Text.RegularExpressions.Regex.Split(sLine, ";");
@@ -167,7 +169,7 @@ namespace ZarekiR
 
             foreach (string sLine in arrFile)
             {
-                if (sLine.Contains("[zarekitest]"  + sTestId))
+                if (sLine.Contains("[zarekitest]"  + sTestId + ";"))
                 {
                     // line found.. break and delete
                     bFound = true;
@@ -199,8 +201,8 @@ namespace ZarekiR
 
             foreach (string sLine in arrFile)
             {
-                // The person id is searched in the whole line, not in one particular field.
-                if (sLine.IndexOf("[zarekitest]") > -1 && sLine.IndexOf(sTestpersonId) > -1)
+                // The person id is field 2, so it is searched between two separators.
+                if (sLine.IndexOf("[zarekitest]") > -1 && sLine.IndexOf(";" + sTestpersonId + ";") > -1)
                 {
                     string[] words = System.Text.RegularExpressions.Regex.Split(sLine, ";");
                     string sId = "";

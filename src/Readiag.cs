@@ -56,11 +56,11 @@ namespace ZarekiR
                 if (file_exist)
                 {
                     int ptr = 0;
-                    while (sub_dir[ptr].Length > 0 && Path.GetFileName(sub_dir[ptr]).Substring(pos, 1) == ".")
+                    while (ptr < sub_dir.Length && Path.GetFileName(sub_dir[ptr]).Substring(pos, 1) == ".")
                     {
                         ptr++;
                     }
-                    file_exist = sub_dir[ptr].Length > 0;
+                    file_exist = ptr < sub_dir.Length;
                     if (file_exist)
                     {
                         sReadFile = sub_dir[ptr].ToString();

@@ -36,6 +36,12 @@ namespace ZarekiR.Tests
 			Assert.Equal("Praxis A\nWeg 2, 12345 Ort", static_data.Absender_Text);
 			Assert.Equal("30.5", arrEinstellungen[0].Text);
 
+			// A third line stays in the file's one settings line.
+			Hilfe.Feld<TextBox>(formMain, "textBoxAbsender").Text = "Praxis A\r\nWeg 2\r\n12345 Ort";
+			formMain._SaveEinstellungen();
+			formMain._LadeEinstellungen();
+			Assert.Equal("Praxis A\nWeg 2 12345 Ort", static_data.Absender_Text);
+
 			CAppSettings._DeleteAppSettings();
 			Assert.Empty(CAppSettings._LoadAppSettings());
 		}

@@ -137,6 +137,8 @@ namespace ZarekiR.Tests
 			try
 			{
 				Assert.Equal(new ArrayList { "richtig" }, Readiag.Instance._ReadDiag("1.2.3.txt"));
+				// Every name found goes on with '.'.
+				Assert.StartsWith("Fehler 100", (string)Readiag.Instance._ReadDiag("1.2.txt")[0]);
 			}
 			finally
 			{

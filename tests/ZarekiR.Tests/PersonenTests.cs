@@ -28,6 +28,8 @@ namespace ZarekiR.Tests
 			string[] arrFelder = File.ReadAllLines(Singleton.Instance.m_sDBLocation).Single().Split(';');
 			Assert.Equal(14, arrFelder.Length);
 			Assert.Equal("12345 Musterstadt", arrFelder[13]);
+			// The birthday of the test year is still to come.
+			Assert.Equal(6, CTestpersonIO._BerechneAlterTestperson(new DateTime(2025, 5, 20), new DateTime(2018, 6, 1)));
 		}
 
 		[Fact]
@@ -39,6 +41,8 @@ namespace ZarekiR.Tests
 				Hilfe.Test("ZT10002-001", "T10002", 1, arrRoh, 0, Hilfe.AddRichtig, Hilfe.SubRichtig),
 				Hilfe.Test("ZT10001-002", "T10001", 1, arrRoh, 0, Hilfe.AddRichtig, Hilfe.SubRichtig));
 
+			CTestpersonIO._DeleteTestpersonTotal("T99999");
+			Assert.Equal(5, File.ReadAllLines(sDb).Length);
 			CTestpersonIO._DeleteTestpersonTotal("T10001");
 			CTestpersonIO._DeleteTestperson("T10002");
 
@@ -67,6 +71,11 @@ namespace ZarekiR.Tests
 			Assert.Equal(new ArrayList { "Herr B" }, CTestleiterIO._CreateTestleiterComboBoxItems());
 			Assert.Equal(new object[] { "Herr B" }, comboBox.Items.Cast<object>().ToArray());
 			Assert.Equal(2, File.ReadAllLines(Singleton.Instance.m_sDBLocation).Length);
+
+			// "Herr B" stands earlier and starts with the name.
+			CTestleiterIO._AddTestleiter("Herr");
+			CTestleiterIO._DeleteTestleiter("Herr");
+			Assert.Equal(new ArrayList { "Herr B" }, CTestleiterIO._CreateTestleiterComboBoxItems());
 		}
 
 		[Fact]

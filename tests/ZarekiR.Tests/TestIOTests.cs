@@ -33,6 +33,18 @@ namespace ZarekiR.Tests
 
 			Assert.Equal(new[] { "ZT10001-002" }, CZarekiTestIO._CreateTestListViewItems("T10001").Select(i => i.Text));
 			Assert.Equal(2, File.ReadAllLines(sDb).Length);
+
+			// An id that starts another id, a test saved twice, and a person id inside another's line.
+			sDb = Hilfe.NeueDatenbank(Hilfe.Test("ZT1-0011", "T12", 1, Hilfe.Maxima, 0, Hilfe.AddRichtig, Hilfe.SubRichtig, "90"),
+				Hilfe.Test("ZT1-001", "T1", 1, Hilfe.Maxima, 0, Hilfe.AddRichtig, Hilfe.SubRichtig, "100"),
+				Hilfe.Test("ZT1-001", "T1", 1, Hilfe.Maxima, 0, Hilfe.AddRichtig, Hilfe.SubRichtig, "110"));
+			arrTest = CZarekiTestIO._LoadZarekiTest("ZT1-001");
+			Assert.Equal(82, arrTest.Count);
+			Assert.Equal("110", arrTest[5]);
+			Assert.Equal(new[] { "ZT1-001", "ZT1-001" }, CZarekiTestIO._CreateTestListViewItems("T1").Select(i => i.Text));
+			CZarekiTestIO._DeleteZarekiTest("ZT1-001");
+			Assert.StartsWith("[zarekitest]ZT1-0011;", File.ReadAllLines(sDb)[0]);
+			Assert.Equal(2, File.ReadAllLines(sDb).Length);
 		}
 
 		[Fact]
