@@ -1488,14 +1488,18 @@ namespace ZarekiR
 			formMain.rtbEngineView.Text += "\nTextbaustein Subtypen (0.2) = " + subtypBaustein;
 			string faktorBaustein = "";
 			// Takes the text between the first and second dot. Example: "7.16.4" gives "16", so
-			// 0.3.2.2. "7.14" has no second dot, so IndexOf returns −1 and the else branch
-			// applies. "1.3.B" gives "3", so 0.3.0.
+			// 0.3.2.2. With dyscalculia a number without a second dot is read to its end, so
+			// "7.14" gives 0.3.1.4; without it the else branch applies. "1.3.B" gives "3", so 0.3.0.
 			int punkt1 = bausteinNr.IndexOf('.') + 1;
 			int punkt2 = bausteinNr.IndexOf('.', punkt1);
+			if (punkt2 < 0 && bDyskalkulie) {
+				punkt2 = bausteinNr.Length;
+			}
 			string faktorNummer = "";
 			if (punkt2 > punkt1) {
 				faktorNummer = bausteinNr.Substring(punkt1, punkt2 - punkt1);
 				switch (faktorNummer) {
+				case "0":
 				case "1":
 				case "2":
 				case "3":
@@ -2307,8 +2311,11 @@ namespace ZarekiR
 			case 22:
 				TB_psycho_em = "P 3.8";
 				break;
-			case 28:
+			case 26:
 				TB_psycho_em = "P 3.9";
+				break;
+			case 28:
+				TB_psycho_em = "P 3.10";
 				break;
 			case 15:
 				TB_psycho_em = "P 4.1";
@@ -2765,8 +2772,9 @@ namespace ZarekiR
 					}
 					text = text.Replace(platzhalter, ersatz);
 					// Searching again from pos + 1 also expands placeholders inside inserted text,
-					// except one starting exactly at pos.
-					pos = text.IndexOf("[cstring", ++pos);
+					// except one starting exactly at pos. An empty value at the end leaves the text
+					// ending at pos, so the search starts there at most.
+					pos = text.IndexOf("[cstring", Math.Min(pos + 1, text.Length));
 				}
 				formMain.rtbDiagnose.Text += text;
 				formMain.richTextBox1.Text += Textbaustein("Headline\\2.0");
@@ -2802,7 +2810,7 @@ namespace ZarekiR
 						ersatz = Textbaustein(schluessel).Substring(1);
 					}
 					text = text.Replace(platzhalter, ersatz);
-					pos = text.IndexOf("[cstring", ++pos);
+					pos = text.IndexOf("[cstring", Math.Min(pos + 1, text.Length));
 				}
 				formMain.richTextBox1.Text += text;
 			}
@@ -3101,14 +3109,14 @@ namespace ZarekiR
 			}
 			formMain.rtbEngineView.Text += "\n    häufigste Fehlerart in der Hauptfehlergruppe bei Addition : " + tb_therapie_addition;
 			tb2_therapie_addition = "kein zweiter stärkster Fehler";
-			if (anzahlGleichStark > 1 && maxWert > 1) {
+			if (gleichStarkeFehlerGruppen > 1 && maxWert > 1) {
 				hauptgruppe = gruppenIndex[1];
 				fehlerart = add_failure_type(hauptgruppe, anzahlFehlertypen, ref addGruppe);
 				tb2_therapie_addition = additionsFehlerTexte[fehlerart];
 			}
 			formMain.rtbEngineView.Text += "\n    häufigste Fehlerart in der weiteren stärksten Hauptfehlergruppe bei Addition, falls vorhanden : " + tb2_therapie_addition;
 			formMain.rtbEngineView.Text += "\n    Anzahl der Fehlergruppen mit Fehlern, die mindestens 2 Mal gemacht wurden bei Addition : " + anzahlGruppen;
-			formMain.rtbEngineView.Text += "\n    Gleich starke stärkste Fehlergruppen bei Addition : " + anzahlGleichStark;
+			formMain.rtbEngineView.Text += "\n    Gleich starke stärkste Fehlergruppen bei Addition : " + gleichStarkeFehlerGruppen;
 			formMain.rtbEngineView.Text += "\n    Fehler in Mischgruppen bei Addition:";
 			string[] mischgruppenAddition = new string[13]
 			{
@@ -3165,6 +3173,7 @@ namespace ZarekiR
 			int staerksteMischAddition = mischAddition[mischAdditionIndex[0]];
 			string mischTitel = "AG1." + (mischAdditionIndex[0] + 1);
 			add_grp_titel = mischTitel;
+			mischPosition = 0;
 			if (staerksteMischAddition > 0) {
 				formMain.rtbEngineView.Text += "\n    " + mischgruppenAddition[mischAdditionIndex[0]] + " " + staerksteMischAddition;
 				mischPosition = 1;
@@ -3832,7 +3841,7 @@ namespace ZarekiR
 				antwort_kritischer_Faktor_IV = "true";
 			}
 			ergebnis = "nicht erfüllt";
-			if (quotientArithmetisch * 0.99 < quotientAnalogSemantisch || quotientArithmetisch * 1.01 > quotientAnalogSemantisch) {
+			if (quotientArithmetisch * 0.99 < quotientAnalogSemantisch && quotientArithmetisch * 1.01 > quotientAnalogSemantisch) {
 				if (antwort_kritischer_Faktor_IV == "true") {
 					ergebnis = "erfüllt";
 				}

@@ -432,7 +432,7 @@ namespace ZarekiR
 
 			// The first line containing this text is taken, and the loop stops there. If no line
 			// matches, m_arrDaten stays unchanged.
-			string search_string = ("[testperson]"+ m_arrDaten[0].ToString());
+			string search_string = ("[testperson]"+ m_arrDaten[0].ToString() + ";");
 			int array_index;
 			//die Suche nach dem Index, die Namen sollen zurueckgegeben werden
 			foreach(string zeile in m_arrHandle)

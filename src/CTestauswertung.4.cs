@@ -906,7 +906,7 @@ namespace ZarekiR
 
             string MatchingId = "";
 
-            string Ausgabe = Textbaustein(TextbausteinNr);
+            string Ausgabe = Textbaustein(Text_Ident);
 
             int TempA = Ausgabe.IndexOf("[cstring", 0);
         
@@ -946,8 +946,9 @@ namespace ZarekiR
                 
               
                 // Resumes 8 characters after the tag start, past "[cstring", so an unknown tag is
-                // stepped over instead of being found again without end.
-                TempA = Ausgabe.IndexOf("[cstring", TempA + 8);
+                // stepped over instead of being found again without end. A value shorter than that
+                // at the end of the text leaves fewer characters, so the start stays at the end.
+                TempA = Ausgabe.IndexOf("[cstring", Math.Min(TempA + 8, Ausgabe.Length));
             }// end while
 
 

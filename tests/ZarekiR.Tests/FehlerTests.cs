@@ -125,6 +125,42 @@ namespace ZarekiR.Tests
 		}
 
 		[Fact]
+		public void Faktoren_I_und_IV_kritisch_mit_Verhalten_Addition_und_Hinweis()
+		{
+			// Subtests 3, 4c, 5, 7a and 7b at zero; two Minus-1 and two Plus-1 errors, both of group AA1.
+			int[] arrRoh = (int[])Gut.Clone();
+			arrRoh[2] = arrRoh[5] = arrRoh[6] = arrRoh[9] = arrRoh[10] = 0;
+			string[] arrFelder = Hilfe.Test("ZT1-001", "T1", 2, arrRoh, 0xFFFFF, new[] { 16, 13, 25, 20, 15, 25, 32, 18 },
+				Hilfe.SubRichtig, "105").Split(';');
+			// Anxiety, aggression and avoidance.
+			arrFelder[61] = arrFelder[63] = arrFelder[64] = "True";
+			Hilfe.NeueDatenbank(Hilfe.Testperson("T12", "w"), Hilfe.Testperson("T1"), string.Join(";", arrFelder));
+			// The stand-in set with a main module that holds the Germany hint, whose tag ends the text.
+			string sQuelle = Readiag.Instance.m_sTBPath;
+			string sOrdner = Singleton.Instance.m_sDBPath + "tb/";
+			foreach (string sDatei in Directory.GetFiles(sQuelle, "*.txt", SearchOption.AllDirectories))
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(sOrdner + sDatei.Substring(sQuelle.Length)));
+				File.Copy(sDatei, sOrdner + sDatei.Substring(sQuelle.Length));
+			}
+			File.WriteAllText(sOrdner + "0.1.txt", "Hinweis: [cstring Hinweis Deutschland]");
+			for (int i = 1; i <= 6; i++) File.WriteAllText(sOrdner + "D" + i + ".txt", "T-Wert [cstring T-Wert ZAREKI]");
+			Readiag.Instance.m_sTBPath = sOrdner;
+			FormMain formMain = Hilfe.Hauptfenster();
+
+			formMain._TestAuswerten("ZT1-001");
+
+			string sText = formMain.rtbEngineView.Text;
+			Assert.Equal("m", ((ArrayList)Hilfe.Statisch(typeof(CTestauswertung), "m_arrPersonenDaten"))[3]);
+			Assert.Contains("Textbaustein Faktoren (0.3) = 0.3.2.3\n", sText);
+			// Analog-semantic 0.89 is more than 1 % above arithmetic 0.82.
+			Assert.Contains("Bedingung erfüllt für cstring KASF1&2 = nicht erfüllt", sText);
+			Assert.Contains("Verhalten emotional Textbaustein-Nr: P 3.9\n", sText);
+			Assert.Contains("weiteren stärksten Hauptfehlergruppe bei Addition, falls vorhanden : kein zweiter stärkster Fehler", sText);
+			Assert.Matches("Hinweis: \\s*T-Wert [0-9]", formMain.rtbDiagnose.Text);
+		}
+
+		[Fact]
 		public void Ersatzbaustein_ohne_Punkt_nach_dem_Namen()
 		{
 			// The folder's name puts a '.' at the bare name's length in the full path.
