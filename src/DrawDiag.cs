@@ -363,6 +363,7 @@ namespace ZarekiR
 
             TabWin.DrawString(Text, SchriftFont, Buntstift, x_neu, y_neu, Format);
 
+            Format.Dispose();
             Buntstift.Dispose();
             SchriftFont.Dispose();
         }

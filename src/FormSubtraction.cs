@@ -185,19 +185,20 @@ namespace ZarekiR
 
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
-			// copy the results from working area to main array
-			work_result.CopyTo(sub_result, 0);
-
-			// Flags are OR'd into the plain answers just copied. This runs before the completeness
-			// check, so sub_result is already updated even when the check keeps the dialog open.
-			built_result_table();
-
+			// The completeness check reads only the working area, so sub_result stays as it was
+			// while the check keeps the dialog open, and Cancel still discards the edits.
 			if (examine_unchecked() > 0)
 			{
 				MessageBox.Show("Einträge unvollständig!",
 					"Zareki-R", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
+
+			// copy the results from working area to main array
+			work_result.CopyTo(sub_result, 0);
+
+			// Flags are OR'd into the plain answers just copied.
+			built_result_table();
 
 			// The histogram must exist before the ranking, which reads it.
 			fehler_statistik();
@@ -469,6 +470,7 @@ namespace ZarekiR
 
 				SolidBrush form_brush = new SolidBrush(check_col); 
 				AddForm.FillRectangle(form_brush, cell);
+				form_brush.Dispose();
 				DrawText_centered(AddForm, "MV",
 					x, y, dx, l_dist, text_color);
 				y += l_dist;
@@ -496,6 +498,7 @@ namespace ZarekiR
 
 				SolidBrush form_brush = new SolidBrush(check_col);
 				AddForm.FillRectangle(form_brush, cell);
+				form_brush.Dispose();
 				DrawText_centered(AddForm, "KA",
 					x, y, dx, l_dist, text_color);
 				y += l_dist;
@@ -550,6 +553,8 @@ namespace ZarekiR
 
 		    AddForm.DrawRectangle(pen, panel);
 			AddForm.FillRectangle(form_brush, panel);
+			form_brush.Dispose();
+			pen.Dispose();
 
 			pen = new Pen(grid_color, 2);
 
@@ -586,6 +591,7 @@ namespace ZarekiR
 					AddForm.DrawLine(pen, h_tabs[i], y0_line, h_tabs[i], yu_line);
 				}
 			}
+			pen.Dispose();
 
 			int x = h_tabs[1];
 			int y = y0_line - l_dist;
@@ -715,6 +721,7 @@ namespace ZarekiR
 
 			SolidBrush form_brush = new SolidBrush(check_col); 
 			AddForm.FillRectangle(form_brush, cell);
+			form_brush.Dispose();
 
 			DrawText_centered(AddForm, "MV",
 				x, y, dx, l_dist, text_color);
@@ -754,6 +761,7 @@ namespace ZarekiR
 				dx - 2, l_dist - 2);
 
 			AddForm.FillRectangle(form_brush, cell);
+			form_brush.Dispose();
 
 			DrawText_centered(AddForm, "KA",
 				x, y, dx, l_dist, text_color);
@@ -950,10 +958,18 @@ namespace ZarekiR
 				// test. The < 0 test never fires.
 				key_nr -= (char) 0x30;
 
-				if (key_nr < 0 || key_nr > 9)  return;
+				if (key_nr < 0 || key_nr > 9)
+				{
+					AddForm.Dispose();
+					return;
+				}
 
 				// At most three digits per entry.
-				if (dig_count == 0) return;
+				if (dig_count == 0)
+				{
+					AddForm.Dispose();
+					return;
+				}
 
 				// The first digit after opening a cell replaces the prefilled value.
 				if (dig_count == 3) work_result[r_line] = 0;
@@ -964,6 +980,7 @@ namespace ZarekiR
 				dig_count--;
 				Set_result_focus(AddForm, r_line);
 			}
+			AddForm.Dispose();
 			e.Handled = true;
 
 		}
@@ -1075,6 +1092,7 @@ namespace ZarekiR
 			}
 			temp.fehler_statistik();
 			temp.built_sub_profile();
+			temp.Dispose();
 		}
 
 
@@ -1136,6 +1154,7 @@ namespace ZarekiR
 			{
 				Graphics AddForm = this.CreateGraphics();
 				Reset_result_focus(AddForm);
+				AddForm.Dispose();
 				return true;
 			}
 

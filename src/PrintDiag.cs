@@ -586,6 +586,7 @@ namespace ZarekiR
                 else Foot_line += "lizenziert für " + FormMain.User_name;
 
                 page_count = 0;
+                if (printFont != null) printFont.Dispose();
                 printFont = new Font("Arial", (float)12);
 
                 PrintDialog printDialog = new PrintDialog();

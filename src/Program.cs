@@ -21,7 +21,7 @@ namespace ZarekiR
                 }
                 else
                 {
-                    if (args[0].Substring(0, 2) == "/T")
+                    if (args[0].StartsWith("/T"))
                     {
                         CTestauswertung.Base_text = args[0].Substring(2);
                         FormMain.engine_view = true;

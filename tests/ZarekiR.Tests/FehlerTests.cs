@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 using ZarekiR;
 
@@ -65,6 +66,19 @@ namespace ZarekiR.Tests
 			Assert.Equal(1, FormSubtraction.sub_histo[17]);
 			Assert.Equal("Plus-11-Fehler", FormSubtraction.subtractions_fehler[6]);
 			Assert.Equal("Klappfehler Gesamtoperation", FormSubtraction.subtractions_fehler[17]);
+
+			// OK with an item left open shows the warning; the stored answers stay for Cancel.
+			using (FormSubtraction form = new FormSubtraction())
+			{
+				int[] arrArbeit = Hilfe.Feld<int[]>(form, "work_result");
+				arrArbeit[0] = 13;
+				arrArbeit[1] = 0x03FF;
+				Timer timer = new Timer { Interval = 300 };
+				timer.Tick += (o, e) => { foreach (Form f in Application.OpenForms) if (f != form && f.Modal) { timer.Stop(); f.Close(); return; } };
+				timer.Start();
+				Hilfe.Klick(form, "btnOK_Click");
+				Assert.Equal(12, FormSubtraction.sub_result[0]);
+			}
 		}
 
 		// Records that ended the program: every score at its maximum, the Triple module of a child
