@@ -19,22 +19,22 @@ namespace ZarekiR
         /// The scores are fractions from 0 to 1. They are shown multiplied by 100 and tested
         /// against 0.2, 0.5 and 1.0.
         /// </summary>
-        public static float result_Analoge_Groesse = (float)0.0;
-        public static float result_Zahlenraum = (float)0.0;
-        public static float result_Arabische_Zahl = (float)0.0;
-        public static float result_Zahlwort = (float)0.0;
-        public static float result_motorische_Antwort = (float)0.0;
-        public static float result_visuelle_Menge = (float)0.0;
+        public static float result_Analoge_Groesse = 0;
+        public static float result_Zahlenraum = 0;
+        public static float result_Arabische_Zahl = 0;
+        public static float result_Zahlwort = 0;
+        public static float result_motorische_Antwort = 0;
+        public static float result_visuelle_Menge = 0;
         public static float result_Arabische_Zahl_Zahlwort = 0;
         public static float result_Zahlwort_Arabische_Zahl = 0;
         public static float result_Arabische_Zahl_Analoge_Groesse = 0;
         public static float result_Analoge_Groesse_Arabische_Zahl = 0;
         public static float result_Zahlwort_Analoge_Groesse = 0;
         public static float result_Analoge_Groesse_Zahlwort = 0;
-        public static float result_visuell_arabisch = (float)0.0;
-        public static float result_arabisch_geschrieben = (float)0.0;
-        public static float result_Input_gesprochen = (float)0.0;
-        public static float result_Output_gesprochen = (float)0.0;
+        public static float result_visuell_arabisch = 0;
+        public static float result_arabisch_geschrieben = 0;
+        public static float result_Input_gesprochen = 0;
+        public static float result_Output_gesprochen = 0;
         /// <summary>
         /// These hold enum values cast to int. 0 matches no enum member and means nothing is marked
         /// weak.
@@ -88,46 +88,46 @@ namespace ZarekiR
 
 			// All positions are in 24-pixel grid cells. The scaling happens before x_off and y_off
 			// are added, so the offsets are in plain pixels and must be set before any drawing.
-			xref *= 24; yref *= 24; length *= 24;
+			xref *= m20; yref *= m20; length *= m20;
 			xref += x_off; yref += y_off;
 
 			Dreieck[0] = new Point(xref, yref);
 			switch (dir)
 			{
 				case (int) direct.left:
-					Dreieck[1] = new Point(xref + 36, yref - 24);
-					Dreieck[2] = new Point(xref + 36, yref - 12);
-					Dreieck[3] = new Point(xref + length, yref - 12);
-					Dreieck[4] = new Point(xref + length, yref + 12);
-					Dreieck[5] = new Point(xref + 36, yref + 12);
-					Dreieck[6] = new Point(xref + 36, yref + 24);
+					Dreieck[1] = new Point(xref + m30, yref - m20);
+					Dreieck[2] = new Point(xref + m30, yref - m10);
+					Dreieck[3] = new Point(xref + length, yref - m10);
+					Dreieck[4] = new Point(xref + length, yref + m10);
+					Dreieck[5] = new Point(xref + m30, yref + m10);
+					Dreieck[6] = new Point(xref + m30, yref + m20);
 					break;
 
 				case (int) direct.right:
-					Dreieck[1] = new Point(xref - 36, yref + 24);
-					Dreieck[2] = new Point(xref - 36, yref + 12);
-					Dreieck[3] = new Point(xref - length, yref + 12);
-					Dreieck[4] = new Point(xref - length, yref - 12);
-					Dreieck[5] = new Point(xref - 36, yref - 12);
-					Dreieck[6] = new Point(xref - 36, yref - 24);
+					Dreieck[1] = new Point(xref - m30, yref + m20);
+					Dreieck[2] = new Point(xref - m30, yref + m10);
+					Dreieck[3] = new Point(xref - length, yref + m10);
+					Dreieck[4] = new Point(xref - length, yref - m10);
+					Dreieck[5] = new Point(xref - m30, yref - m10);
+					Dreieck[6] = new Point(xref - m30, yref - m20);
 					break;
 
 				case (int) direct.up:
-					Dreieck[1] = new Point(xref + 24, yref + 36);
-					Dreieck[2] = new Point(xref + 12, yref + 36);
-					Dreieck[3] = new Point(xref + 12, yref + length);
-					Dreieck[4] = new Point(xref - 12, yref + length);
-					Dreieck[5] = new Point(xref - 12, yref + 36);
-					Dreieck[6] = new Point(xref - 24, yref + 36);
+					Dreieck[1] = new Point(xref + m20, yref + m30);
+					Dreieck[2] = new Point(xref + m10, yref + m30);
+					Dreieck[3] = new Point(xref + m10, yref + length);
+					Dreieck[4] = new Point(xref - m10, yref + length);
+					Dreieck[5] = new Point(xref - m10, yref + m30);
+					Dreieck[6] = new Point(xref - m20, yref + m30);
 					break;
 
 				case (int) direct.down:
-					Dreieck[1] = new Point(xref - 24, yref - 36);
-					Dreieck[2] = new Point(xref - 12, yref - 36);
-					Dreieck[3] = new Point(xref - 12, yref - length);
-					Dreieck[4] = new Point(xref + 12, yref - length);
-					Dreieck[5] = new Point(xref + 12, yref - 36);
-					Dreieck[6] = new Point(xref + 24, yref - 36);
+					Dreieck[1] = new Point(xref - m20, yref - m30);
+					Dreieck[2] = new Point(xref - m10, yref - m30);
+					Dreieck[3] = new Point(xref - m10, yref - length);
+					Dreieck[4] = new Point(xref + m10, yref - length);
+					Dreieck[5] = new Point(xref + m10, yref - m30);
+					Dreieck[6] = new Point(xref + m20, yref - m30);
 					break;
 			}
 
@@ -149,61 +149,61 @@ namespace ZarekiR
 			Point [] Dreieck = new Point[9];
 			// delta is half the shaft width. It takes the sign of width so the bend's outer corner
 			// lands on the correct side and the shaft stays 24 px wide whichever way it turns.
-			int delta = 12;
+			int delta = m10;
 
 			// The arrow runs length cells back from the tip and then turns at a right angle for
 			// width cells. The sign of width picks the side. For example, right at (11,10) with
 			// length 4 and width 5 bends at x = 7 cells and ends 120 px below the tip's row.
-			xref *= 24; yref *= 24; length *= 24; width *= 24;
+			xref *= m20; yref *= m20; length *= m20; width *= m20;
 			xref += x_off; yref += y_off;
 			
-			if (width < 0) delta = -12;
+			if (width < 0) delta = -m10;
 
 			Dreieck[0] = new Point(xref, yref);
 			switch (dir)
 			{
 				case (int) direct.left:
-					Dreieck[1] = new Point(xref + 36, yref - 24);
-					Dreieck[2] = new Point(xref + 36, yref - 12);
-					Dreieck[3] = new Point( xref + length - delta, yref - 12);
+					Dreieck[1] = new Point(xref + m30, yref - m20);
+					Dreieck[2] = new Point(xref + m30, yref - m10);
+					Dreieck[3] = new Point( xref + length - delta, yref - m10);
 					Dreieck[4] = new Point( xref + length - delta, yref - width);
 					Dreieck[5] = new Point( xref + length + delta, yref - width);
-					Dreieck[6] = new Point( xref + length + delta, yref + 12);
-					Dreieck[7] = new Point( xref + 36, yref + 12);
-					Dreieck[8] = new Point( xref + 36, yref + 24);
+					Dreieck[6] = new Point( xref + length + delta, yref + m10);
+					Dreieck[7] = new Point( xref + m30, yref + m10);
+					Dreieck[8] = new Point( xref + m30, yref + m20);
 					break;
 
 				case (int) direct.right:
-					Dreieck[1] = new Point(xref - 36, yref + 24);
-					Dreieck[2] = new Point(xref - 36, yref + 12);
-					Dreieck[3] = new Point( xref - length + delta, yref + 12);
+					Dreieck[1] = new Point(xref - m30, yref + m20);
+					Dreieck[2] = new Point(xref - m30, yref + m10);
+					Dreieck[3] = new Point( xref - length + delta, yref + m10);
 					Dreieck[4] = new Point( xref - length + delta, yref + width);
 					Dreieck[5] = new Point( xref - length - delta, yref + width);
-					Dreieck[6] = new Point( xref - length - delta, yref - 12);
-					Dreieck[7] = new Point( xref - 36, yref - 12);
-					Dreieck[8] = new Point( xref - 36, yref - 24);
+					Dreieck[6] = new Point( xref - length - delta, yref - m10);
+					Dreieck[7] = new Point( xref - m30, yref - m10);
+					Dreieck[8] = new Point( xref - m30, yref - m20);
 					break;
 
 				case (int) direct.up:
-					Dreieck[1] = new Point(xref + 24, yref + 36);
-					Dreieck[2] = new Point(xref + 12, yref + 36);
-					Dreieck[3] = new Point( xref + 12, yref + length - delta);
+					Dreieck[1] = new Point(xref + m20, yref + m30);
+					Dreieck[2] = new Point(xref + m10, yref + m30);
+					Dreieck[3] = new Point( xref + m10, yref + length - delta);
 					Dreieck[4] = new Point( xref + width, yref + length - delta);
 					Dreieck[5] = new Point( xref + width, yref + length + delta);
-					Dreieck[6] = new Point( xref - 12, yref + length + delta);
-					Dreieck[7] = new Point( xref - 12, yref + 36);
-					Dreieck[8] = new Point( xref - 24, yref + 36);
+					Dreieck[6] = new Point( xref - m10, yref + length + delta);
+					Dreieck[7] = new Point( xref - m10, yref + m30);
+					Dreieck[8] = new Point( xref - m20, yref + m30);
 					break;
 
 				case (int) direct.down:
-					Dreieck[1] = new Point(xref - 24, yref - 36);
-					Dreieck[2] = new Point(xref - 12, yref - 36);
-					Dreieck[3] = new Point( xref - 12, yref - length + delta);
+					Dreieck[1] = new Point(xref - m20, yref - m30);
+					Dreieck[2] = new Point(xref - m10, yref - m30);
+					Dreieck[3] = new Point( xref - m10, yref - length + delta);
 					Dreieck[4] = new Point( xref - width, yref - length + delta);
 					Dreieck[5] = new Point( xref - width, yref - length - delta);
-					Dreieck[6] = new Point( xref + 12, yref - length - delta);
-					Dreieck[7] = new Point( xref + 12, yref - 36);
-					Dreieck[8] = new Point( xref + 24, yref - 36);
+					Dreieck[6] = new Point( xref + m10, yref - length - delta);
+					Dreieck[7] = new Point( xref + m10, yref - m30);
+					Dreieck[8] = new Point( xref + m20, yref - m30);
 					break;
 			}
 
@@ -221,12 +221,12 @@ namespace ZarekiR
 		public static void ShowRectangle(Graphics TabWin, int x, int y, int dx, int dy, Color color)
 		{
 
-			x *= 24; y*= 24;
+			x *= m20; y*= m20;
 			x += x_off; y += y_off;
 			
 			// The 1-pixel inset on each side leaves a 2-pixel gap between adjacent boxes. For
 			// example, dx = 6 gives a box 142 px wide.
-			Rectangle T_draw = new Rectangle(x + 1, y + 1, 24 * dx - 2, 24 * dy -2); 
+			Rectangle T_draw = new Rectangle(x + 1, y + 1, m20 * dx - 2, m20 * dy -2); 
 			
 			Pen Bleistift = new Pen( color,1);
 			SolidBrush Buntstift = new SolidBrush( color);
@@ -242,9 +242,6 @@ namespace ZarekiR
         // Draw Rectangle on a grid of 6pxl
         public static void ShowRectangle_m05(Graphics TabWin, int x, int y, int dx, int dy, Color color)
         {
-            // This local shadows the class constant of the same value.
-            int m05 = 6;
-
             x *= m05; y *= m05;
             x += x_off; y += y_off;
 
@@ -264,8 +261,6 @@ namespace ZarekiR
         // Draw Rectangle frame on a grid of 6pxl
         public static void ShowRectangleFrame(Graphics TabWin, int x, int y, int dx, int dy, Color color)
         {
-            int m05 = 6;
-            
             x *= m05; y *= m05;
             x += x_off; y += y_off;
 
@@ -280,7 +275,7 @@ namespace ZarekiR
 
         public static void DisplayText(Graphics TabWin, string Text, int x, int y, int dx, int dy, Color color)
         {
-            x *= 24; y *= 24; dx *= 24; dy *= 24;
+            x *= m20; y *= m20; dx *= m20; dy *= m20;
             x += x_off; y += y_off;
 
             Font SchriftFont = new Font("Arial", 10, FontStyle.Regular, GraphicsUnit.Point);
@@ -302,8 +297,6 @@ namespace ZarekiR
         // Draw Text centered within a box on a 6pxl grid
         public static void DisplayText_m05(Graphics TabWin, string Text, int x, int y, int dx, int dy, Color color)
         {
-            int m05 = 6;
-
             x *= m05; y *= m05;
             x += x_off; y += y_off;
             dx *= m05; dy *= m05;
@@ -327,8 +320,6 @@ namespace ZarekiR
         {
             // This is a 12-pixel grid, half a main cell. For example, (30,5) lands 360 px right
             // and 60 px down from the offset.
-            int m10 = 12;
-
             x *= m10; y *= m10;
             x += x_off; y += y_off;
 
@@ -346,7 +337,7 @@ namespace ZarekiR
         public static void Display_Vertical_Text(Graphics TabWin, string Text, int x, int y,
             int dx, int dy, int Fontsize, Color color)
         {
-            x *= 24; y *= 24; dx *= 24; dy *= 24;
+            x *= m20; y *= m20; dx *= m20; dy *= m20;
             x += x_off; y += y_off;
 
             // The size is in points, the default unit of this Font constructor.
@@ -381,7 +372,7 @@ namespace ZarekiR
             int gap_side = 15;
             int gap_down_up = 25;
 
-            xref *= 24; yref *= 24;
+            xref *= m20; yref *= m20;
             xref += x_off; yref += y_off;
 
             Font SchriftFont = new Font("Arial", Fontsize);
