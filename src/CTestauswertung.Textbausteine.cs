@@ -38,8 +38,7 @@ namespace ZarekiR
                 return "";
             }
 
-            string chk_script = "cstring motorische Antwort";
-            if (Textbaustein_name.Contains(chk_script) == true)
+            if (Textbaustein_name.Contains("cstring motorische Antwort") == true)
             {
                 return "";
             }
@@ -49,9 +48,7 @@ namespace ZarekiR
                 return "";
             }
 
-            var Datei_ges_text = new ArrayList();
-        
-            Datei_ges_text = Readiag.Instance._ReadDiag(Textbaustein_name + ".txt");
+            ArrayList Datei_ges_text = Readiag.Instance._ReadDiag(Textbaustein_name + ".txt");
 
             String strInhalt1 = string.Empty;
             string ersatz = string.Empty;
@@ -716,36 +713,36 @@ namespace ZarekiR
                 strInhalt1 = strInhalt1.Replace("[cstring Perzeptive Mengenbeurteilung", "[cstring kritischer Subtest Perzeptive Mengenbeurteilung");
 
                 string check_script = "";
-                int sss = strInhalt1.IndexOf("[cstring kritischer Subtest Perzeptive Mengenbeurteilung");
+                int tag_pos = strInhalt1.IndexOf("[cstring kritischer Subtest Perzeptive Mengenbeurteilung");
 
                 // Expands every "[cstring kritischer Subtest Perzeptive Mengenbeurteilung…]" tag.
                 // The text between the fixed prefix and the next "]" is appended to the module
                 // name, so "...Mengenbeurteilung 2]" loads "kritischer Subtest Perzeptive
                 // Mengenbeurteilung 2". The tag is removed whether or not bSubtestkritisch9 is
                 // set, and each such tag must be closed by "]".
-                while (sss > -1)
+                while (tag_pos > -1)
                 {
                     ersatz = "";
-                    check_script = strInhalt1.Substring(sss + "[cstring kritischer Subtest Perzeptive Mengenbeurteilung".Length);
-                    int ableitnr = check_script.IndexOf("]");
+                    check_script = strInhalt1.Substring(tag_pos + "[cstring kritischer Subtest Perzeptive Mengenbeurteilung".Length);
+                    int klammer_pos = check_script.IndexOf("]");
 
                     if (bSubtestkritisch9)
                     {
-                        check_script = check_script.Substring(0, ableitnr);
+                        check_script = check_script.Substring(0, klammer_pos);
                         // With nothing between the prefix and "]" no module is loaded, and the
                         // bare tag just disappears.
-                        if (ableitnr > 0)
+                        if (klammer_pos > 0)
                         {
                             ersatz = VB_Textbaustein("kritischer Subtest Perzeptive Mengenbeurteilung" + check_script);
                         }
                     }
-                    strInhalt1 = strInhalt1.Remove(sss, "[cstring kritischer Subtest Perzeptive Mengenbeurteilung".Length + ableitnr + 1);
+                    strInhalt1 = strInhalt1.Remove(tag_pos, "[cstring kritischer Subtest Perzeptive Mengenbeurteilung".Length + klammer_pos + 1);
 
-                    strInhalt1 = strInhalt1.Insert(sss, ersatz);
+                    strInhalt1 = strInhalt1.Insert(tag_pos, ersatz);
 
-                    // The search resumes at sss, so text just inserted is scanned too, and a
+                    // The search resumes at tag_pos, so text just inserted is scanned too, and a
                     // loaded module that carries the same tag is expanded in turn.
-                    sss = strInhalt1.IndexOf("[cstring kritischer Subtest Perzeptive Mengenbeurteilung", sss);
+                    tag_pos = strInhalt1.IndexOf("[cstring kritischer Subtest Perzeptive Mengenbeurteilung", tag_pos);
 
                 }// end while
 
@@ -753,31 +750,31 @@ namespace ZarekiR
 
                 //Arithmetik - Motivation 1 Therapieempfehlung für MV 1                           
                 ersatz = "[cstring Arithmetik-Motivation";
-                sss = strInhalt1.IndexOf(ersatz);
-                if (sss > -1)
+                tag_pos = strInhalt1.IndexOf(ersatz);
+                if (tag_pos > -1)
                 {
                     // Expects the shape "[cstring Arithmetik-Motivation N]" with one separator and
                     // a single digit. The prefix is 30 characters, the digit sits at offset 31,
                     // and removing 33 characters takes out the whole tag. Only the first such tag
                     // per call is handled.
-                    check_script = strInhalt1.Substring(sss + ersatz.Length + 1, 1);  // die Zahl
+                    check_script = strInhalt1.Substring(tag_pos + ersatz.Length + 1, 1);  // die Zahl
 
                     // The tag is removed before the checks, so a digit other than 1 to 3, or a
                     // status other than "true", leaves nothing in its place.
-                    strInhalt1 = strInhalt1.Remove(sss, ersatz.Length + 1 + 2);
+                    strInhalt1 = strInhalt1.Remove(tag_pos, ersatz.Length + 1 + 2);
 
                     if (check_script == "1" || check_script == "2")
                     {
                         if (MV_status == "true")
                         {
-                            strInhalt1 = strInhalt1.Insert(sss, VB_Textbaustein("AMV" + check_script));
+                            strInhalt1 = strInhalt1.Insert(tag_pos, VB_Textbaustein("AMV" + check_script));
                         }
                     }
                     else if (check_script == "3")
                     {
                         if (MV3_status == "true")
                         {
-                            strInhalt1 = strInhalt1.Insert(sss, VB_Textbaustein("AMV" + check_script));
+                            strInhalt1 = strInhalt1.Insert(tag_pos, VB_Textbaustein("AMV" + check_script));
                         }
                     }
 
@@ -852,7 +849,6 @@ namespace ZarekiR
                 }
 
                 strInhalt1 = strInhalt1.Replace("[cstring Name]", m_arrTestpersonDaten[7].ToString());
-                string Vornam = m_arrPersonenDaten[1].ToString();
                 strInhalt1 = strInhalt1.Replace("[cstring Vorname]", m_arrPersonenDaten[1].ToString());
                 strInhalt1 = strInhalt1.Replace("[cstring Klasse]", m_arrTestpersonDaten[4].ToString());
                 strInhalt1 = strInhalt1.Replace("[cstring Datum]", m_arrTestpersonDaten[1].ToString());
@@ -902,23 +898,23 @@ namespace ZarekiR
         /// </summary>
         private static string Hinweis_Deutschland(string Text_Ident)
         {
-            int TempZ;
+            int tag_laenge;
 
             string MatchingId = "";
 
             string Ausgabe = Textbaustein(Text_Ident);
 
-            int TempA = Ausgabe.IndexOf("[cstring", 0);
+            int tag_start = Ausgabe.IndexOf("[cstring", 0);
         
        
-            while (TempA > -1)
+            while (tag_start > -1)
             {
-                // Every "[cstring" needs a closing "]" after it. Otherwise TempE is -1 and
+                // Every "[cstring" needs a closing "]" after it. Otherwise tag_ende is -1 and
                 // Substring gets a negative length.
-                int TempE = Ausgabe.IndexOf(']', TempA);
+                int tag_ende = Ausgabe.IndexOf(']', tag_start);
 
-                TempZ = TempE - TempA + 1;
-                MatchingId = Ausgabe.Substring(TempA, TempZ);
+                tag_laenge = tag_ende - tag_start + 1;
+                MatchingId = Ausgabe.Substring(tag_start, tag_laenge);
 
                 if (MatchingId == "[cstring Prozentrang IQ-Test]")
                 {
@@ -948,7 +944,7 @@ namespace ZarekiR
                 // Resumes 8 characters after the tag start, past "[cstring", so an unknown tag is
                 // stepped over instead of being found again without end. A value shorter than that
                 // at the end of the text leaves fewer characters, so the start stays at the end.
-                TempA = Ausgabe.IndexOf("[cstring", Math.Min(TempA + 8, Ausgabe.Length));
+                tag_start = Ausgabe.IndexOf("[cstring", Math.Min(tag_start + 8, Ausgabe.Length));
             }// end while
 
 
@@ -963,10 +959,10 @@ namespace ZarekiR
         {
             // Keeps the part before the first space; for example "ABC xyz" loads "ABC". A name
             // without a space is used whole.
-            int klklkl = Textbaustein_name.IndexOf(" ");
-            if (klklkl > -1)
+            int blank_pos = Textbaustein_name.IndexOf(" ");
+            if (blank_pos > -1)
             {
-                Textbaustein_name = Textbaustein_name.Substring(0, klklkl);
+                Textbaustein_name = Textbaustein_name.Substring(0, blank_pos);
             }
             return VB_Textbaustein(Textbaustein_name);
         }
@@ -1007,20 +1003,14 @@ namespace ZarekiR
 
           
 
-            var Datei_ges_text = new ArrayList();
-
-            Datei_ges_text = Readiag.Instance._ReadDiag(Textbaustein_name + ".txt");
+            ArrayList Datei_ges_text = Readiag.Instance._ReadDiag(Textbaustein_name + ".txt");
 
             String strInhalt1 = string.Empty;
 
-            String strZeile;
-
             string ersatz = "";
 
-            foreach (string item in Datei_ges_text)
+            foreach (String strZeile in Datei_ges_text)
             {
-                strZeile = item;
-
                 if (strZeile.IndexOf("\\nf") == -1)
                 {
                     strInhalt1 = strInhalt1 + "\n" + strZeile;
