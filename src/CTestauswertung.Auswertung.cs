@@ -61,7 +61,7 @@ namespace ZarekiR
 			SubText1 = "Kein schwacher Item";
 			TextbausteinNr = "nicht zutreffend";
 			_InitProzentrangValues();
-			decimal iqWert = default(decimal);
+			decimal iqWert = 0;
 			// An empty IQ entry leaves iqWert at 0. Every later IQ branch tests iqWert > 0, so 0
 			// means "no IQ given". A non-numeric entry makes decimal.Parse throw.
 			if (m_arrTestpersonDaten[5].ToString() != "") {
@@ -2639,7 +2639,7 @@ namespace ZarekiR
 			faktorPromille[0] = (int)((qZahlwortArabisch + qArabischZahlwort) * 1000.0);
 			faktorPromille[1] = (int)((qArabischAnalog + qZahlwortAnalog) * 1000.0);
 			faktorPromille[2] = (int)((qAnalogZahlwort + qAnalogArabisch) * 1000.0);
-			int[] the_index3 = new int[3]
+			int[] faktorReihenfolge = new int[3]
 			{
 				0,
 				1,
@@ -2652,7 +2652,7 @@ namespace ZarekiR
 				Integer_sortieren(transkodPromille, transcod_values, transcod_values.Length);
 				Transkodier_Baustein_Nr = transcod_values[0];
 				TB_Transkodierung = transkodTexte[Transkodier_Baustein_Nr];
-				qTranskod = (double)transkodPromille[transcod_values[0]] / 1000.0;
+				qTranskod = transkodPromille[transcod_values[0]] / 1000.0;
 			}
 			else {
 				// Critical factors are set to 0, so the strongest factor chosen is a non-critical
@@ -2666,8 +2666,8 @@ namespace ZarekiR
 				if (bFaktorIIIKritisch) {
 					faktorPromille[2] = 0;
 				}
-				Integer_sortieren(faktorPromille, the_index3, faktorPromille.Length);
-				int staerksterFaktorIndex = the_index3[0];
+				Integer_sortieren(faktorPromille, faktorReihenfolge, faktorPromille.Length);
+				int staerksterFaktorIndex = faktorReihenfolge[0];
 				if (staerksterFaktorIndex == 0) {
 					if (qZahlwortArabisch > qArabischZahlwort) {
 						TB_Transkodierung = "1";

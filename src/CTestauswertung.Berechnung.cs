@@ -363,7 +363,7 @@ namespace ZarekiR
 		/// </summary>
 		private static void Index_sortieren(decimal[] Sort_Array, int[] Index_Array,int arr_size)
 		{
-			decimal werkstor;
+			decimal wertstor;
 			int indexstor, j, i;
 			for (i=arr_size-1; i>0; i--)
 			{
@@ -371,14 +371,14 @@ namespace ZarekiR
 				// Carries the largest value seen so far to position i, so after all passes the
 				// first arr_size entries are ascending and Index_Array is permuted alongside.
 				// Example: {3,1,2} with indices {0,1,2} becomes {1,2,3} with {1,2,0}.
-				werkstor=Sort_Array[0];
+				wertstor=Sort_Array[0];
 				indexstor=Index_Array[0];
 				while(j<i)
 				{
-					if (Sort_Array[j+1]>werkstor)
+					if (Sort_Array[j+1]>wertstor)
 					{
-						Sort_Array[j]=werkstor;
-						werkstor=Sort_Array[j+1];
+						Sort_Array[j]=wertstor;
+						wertstor=Sort_Array[j+1];
 						Index_Array[j]=indexstor;
 						indexstor=Index_Array[j+1];
 					}
@@ -389,7 +389,7 @@ namespace ZarekiR
 					}
 					j++;
 				}
-				Sort_Array[j]=werkstor;
+				Sort_Array[j]=wertstor;
 				Index_Array[j]=indexstor;
 			}
 		}//Index_sortieren

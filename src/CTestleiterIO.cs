@@ -40,21 +40,21 @@ namespace ZarekiR
             alDBContent = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             int iLineCounter = 0;
-            bool b = false;
+            bool bGefunden = false;
             foreach (String sLine in alDBContent)
             {
                 // A line matches if it is the tag followed by the name, so "Anna" does not match
                 // "[testleiter]Annabel". Only the first such line is removed.
                 if (sLine == "[testleiter]" + sTestleiter)
                 {
-                    b = true;
+                    bGefunden = true;
                     break;
                 }
                 iLineCounter++;
             }
-            if (b == true)
+            if (bGefunden == true)
             {
-                // iLineCounter is the index of the matching line only when b is set.
+                // iLineCounter is the index of the matching line only when bGefunden is set.
                 alDBContent.RemoveAt(iLineCounter);
                 using (StreamWriter Writer = new StreamWriter(Singleton.Instance.m_sDBLocation))
                 {

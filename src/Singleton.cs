@@ -23,7 +23,6 @@ namespace ZarekiR
             System.Collections.ArrayList Tempset = new System.Collections.ArrayList();
             string line = "";
             uint linesize = 0;
-            ulong totalsize = 0;
 
             if (File.Exists(sFilename))
             {
@@ -39,10 +38,6 @@ namespace ZarekiR
                         if (linesize > 512)
                         {
                             return Tempset;
-                        }
-                        else
-                        {
-                            totalsize+= linesize;
                         }
 
                         Tempset.Add(line);
@@ -60,9 +55,7 @@ namespace ZarekiR
             // FileInfo.Length throws FileNotFoundException when the file is missing.
             FileInfo infoFiles = new FileInfo(m_sDBLocation);
 
-            long fFileSize = infoFiles.Length;
-
-            return fFileSize;
+            return infoFiles.Length;
         }
 
         /// <summary>
