@@ -20,7 +20,7 @@ namespace ZarekiR
             arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             
-            string sTestdata =
+            string sAppSettings =
                 "[appsettings]" +
                 arrAppSettings[0].ToString() + ";" +
                 arrAppSettings[1].ToString() + ";" +
@@ -56,22 +56,22 @@ namespace ZarekiR
                     if (iNewLine < 0)
                     {
                         static_data.Absender_Text = static_data.Absender_Text + '\n';
-                        sTestdata += ";" + static_data.Absender_Text.Substring(0, iLength) + ";";
+                        sAppSettings += ";" + static_data.Absender_Text.Substring(0, iLength) + ";";
                     }
                     else
                     {
-                        sTestdata += ";" + static_data.Absender_Text.Substring(0, iNewLine);
+                        sAppSettings += ";" + static_data.Absender_Text.Substring(0, iNewLine);
                         // Further line breaks would end the settings line, so they become spaces.
-                        sTestdata += ";" + static_data.Absender_Text.Substring(iNewLine + 1).Replace('\n', ' ');
+                        sAppSettings += ";" + static_data.Absender_Text.Substring(iNewLine + 1).Replace('\n', ' ');
                     }
             }
             else
             {
                 // Empty text still writes two empty fields, keeping the field count at 21.
-                sTestdata += ";;";
+                sAppSettings += ";;";
             }
 
-            arrFile.Add(sTestdata);
+            arrFile.Add(sAppSettings);
             try
             {
                 using (System.IO.StreamWriter writer = new System.IO.StreamWriter(Singleton.Instance.m_sDBLocation))
@@ -95,7 +95,7 @@ namespace ZarekiR
         /// </summary>
         public static ArrayList _LoadAppSettings()
         {
-            ArrayList arrTestData = new ArrayList();
+            ArrayList arrAppSettings = new ArrayList();
             ArrayList arrFile = new ArrayList();
             arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
@@ -121,13 +121,13 @@ namespace ZarekiR
                         }
                         else
                         {
-                            arrTestData.Add(newword);
+                            arrAppSettings.Add(newword);
                         }
                         i++;
                     }
                 }
             }
-            return arrTestData;
+            return arrAppSettings;
         }
 
         /// <summary>

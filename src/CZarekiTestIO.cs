@@ -197,7 +197,6 @@ namespace ZarekiR
             List<ListViewItem> lstTestItems = new List<ListViewItem>();
             ArrayList arrFile = new ArrayList();
             arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
-            int iCounter = 1;
 
             foreach (string sLine in arrFile)
             {
@@ -235,7 +234,6 @@ namespace ZarekiR
                     lvItem.SubItems.Add(sOpenTask);
                     
                     lstTestItems.AddRange(new ListViewItem[]{ lvItem });
-                    iCounter++;
                 }
             }
             return lstTestItems;
