@@ -593,7 +593,7 @@ namespace ZarekiR
 			SolidBrush form_brush = new SolidBrush(color);
 
 			CliWin.DrawString(Text, form_font, form_brush,
-				(float) form_x, (float) form_y);
+				form_x, form_y);
 
 			form_brush.Dispose();
 			form_font.Dispose();
@@ -614,7 +614,7 @@ namespace ZarekiR
 			SolidBrush form_brush = new SolidBrush(color);
 
 			CliWin.DrawString(Text, form_font, form_brush,
-				(float) form_x, (float) form_y);
+				form_x, form_y);
 
 			form_brush.Dispose();
 			form_font.Dispose();
@@ -635,7 +635,7 @@ namespace ZarekiR
 			SolidBrush form_brush = new SolidBrush(color);
 
 			CliWin.DrawString(Text, form_font, form_brush,
-				(float) form_x, (float) form_y);
+				form_x, form_y);
 
 			form_brush.Dispose();
 			form_font.Dispose();

@@ -648,7 +648,7 @@ namespace ZarekiR
 			SolidBrush form_brush = new SolidBrush(color);
 
 			CliWin.DrawString(Text, form_font, form_brush,
-				(float) form_x, (float) form_y);
+				form_x, form_y);
 
 			form_brush.Dispose();
 			form_font.Dispose();
@@ -669,7 +669,7 @@ namespace ZarekiR
 			SolidBrush form_brush = new SolidBrush(color);
 
 			CliWin.DrawString(Text, form_font, form_brush,
-				(float) form_x, (float) form_y);
+				form_x, form_y);
 
 			form_brush.Dispose();
 			form_font.Dispose();
@@ -690,7 +690,7 @@ namespace ZarekiR
 			SolidBrush form_brush = new SolidBrush(color);
 
 			CliWin.DrawString(Text, form_font, form_brush,
-				(float) form_x, (float) form_y);
+				form_x, form_y);
 
 			form_brush.Dispose();
 			form_font.Dispose();

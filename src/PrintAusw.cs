@@ -45,8 +45,8 @@ namespace ZarekiR
 			Rectangle marg_rect = ev.MarginBounds;
 			// Centers the 630-wide table in the margins, e.g. Left 100, Right 750 gives 100 +
 			// (650-630)/2 = 110. Must run before Print_Auswertung, which otherwise draws at x 20.
-			x_matrix = (int) (marg_rect.Left +
-				(ev.MarginBounds.Right - ev.MarginBounds.Left - matrix_width)/2);
+			x_matrix = marg_rect.Left +
+				(ev.MarginBounds.Right - ev.MarginBounds.Left - matrix_width)/2;
 			return 705;
 		}
 
@@ -251,9 +251,7 @@ namespace ZarekiR
 			lines[1] = CTestauswertung.Faktor_label[2];
 			lines[2] = CTestauswertung.Faktor_label[3];
 			lines[3] = "";
-			// n_matrix is 18, so this reads flag 18, the one for Factor II; changing the matrix
-			// constant would move this lookup too.
-			if (CTestauswertung.sub_krit [n_matrix]) {
+			if (CTestauswertung.sub_krit [18]) {
 				lines[3] = "kritisch";
 			}
 			actual_line = print_Faktor_line (gr_device, actual_line, lines);
@@ -269,9 +267,7 @@ namespace ZarekiR
 			lines[1] = CTestauswertung.Faktor_label[6];
 			lines[2] = CTestauswertung.Faktor_label[7];
 			lines[3] = "";
-			// faktlin_hight is 20, so this reads flag 20, the one for Factor IV; changing the row
-			// height would move this lookup too.
-			if (CTestauswertung.sub_krit [faktlin_hight]) {
+			if (CTestauswertung.sub_krit [20]) {
 				lines[3] = "kritisch";
 			}
 			actual_line = print_Faktor_line (gr_device, actual_line, lines);

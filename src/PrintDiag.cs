@@ -128,7 +128,7 @@ namespace ZarekiR
 
             //Addressat
             Anschrift_Font.Dispose();
-            Anschrift_Font = new Font("Arial", (float)static_data.Schriftgröße);
+            Anschrift_Font = new Font("Arial", static_data.Schriftgröße);
             char_height = (int)Anschrift_Font.GetHeight(ev.Graphics);
             // Centres the four recipient lines in the space left in the address field. For
             // example, field end 300, pos_y 150 and lines of 20 give (150 - 80) / 2 = 35 added to
@@ -162,7 +162,7 @@ namespace ZarekiR
         private int PrintPageHeader(PrintPageEventArgs ev, int page_nr, int top_margin)
         {
 
-            Font printFont = new Font("Arial", (float)static_data.DiaText_Schriftgröße);
+            Font printFont = new Font("Arial", static_data.DiaText_Schriftgröße);
             int char_height = (int)printFont.GetHeight(ev.Graphics);
             // The header block sits DiaText_rechts1 in from the right page edge. The values are
             // printed 62 units right of their labels.
@@ -217,7 +217,7 @@ namespace ZarekiR
             ev.Graphics.DrawString("Testauswertung", printFont, Brushes.Black, pos_x, pos_y);
             pos_y += 2*char_height;
             printFont.Dispose();
-            printFont = new Font("Arial", (float)static_data.DiaText_Schriftgröße);
+            printFont = new Font("Arial", static_data.DiaText_Schriftgröße);
             char_height = (int)printFont.GetHeight(ev.Graphics);
 
             ev.Graphics.DrawString("Personendaten", printFont, Brushes.Black, pos_x, pos_y);
@@ -331,7 +331,7 @@ namespace ZarekiR
             if (print_source <= 2)
             {
                 diag_text = load_result_text();
-                printFont = new Font("Arial", (float)static_data.DiaText_Schriftgröße);
+                printFont = new Font("Arial", static_data.DiaText_Schriftgröße);
                 char_height = (int)printFont.GetHeight(ev.Graphics);
                 pos_x = ev.MarginBounds.Left;
                 print_width = ev.MarginBounds.Width;
@@ -482,7 +482,7 @@ namespace ZarekiR
             // returns "" only when the text is used up.
             int text_length = diag_text.Length;
             int line_cnt = 0;
-            float text_size_x = (float)0.0;
+            float text_size_x = 0;
 
             if (Text_ptr >= text_length) return "";
 
@@ -505,7 +505,7 @@ namespace ZarekiR
             }
 
             ptr = Text_ptr;
-            text_size_x = (float)0.0;
+            text_size_x = 0;
             bool text_flag = true;
             while (text_size_x < print_width && text_flag != false)
             {
@@ -587,7 +587,7 @@ namespace ZarekiR
 
                 page_count = 0;
                 if (printFont != null) printFont.Dispose();
-                printFont = new Font("Arial", (float)12);
+                printFont = new Font("Arial", 12f);
 
                 PrintDialog printDialog = new PrintDialog();
                 PrintDocument pd = new PrintDocument();
