@@ -16,8 +16,7 @@ namespace ZarekiR
         /// </summary>
         public static void _SaveAppSettings(ArrayList arrAppSettings)
         {
-            ArrayList arrFile = new ArrayList();
-            arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             
             string sAppSettings =
@@ -96,8 +95,7 @@ namespace ZarekiR
         public static ArrayList _LoadAppSettings()
         {
             ArrayList arrAppSettings = new ArrayList();
-            ArrayList arrFile = new ArrayList();
-            arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             foreach (string sLine in arrFile)
             {
@@ -135,8 +133,7 @@ namespace ZarekiR
         /// </summary>
         public static void _DeleteAppSettings()
         {
-            ArrayList arrFile = new ArrayList();
-            arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             int iCounter = 0;
             bool bFound = false;

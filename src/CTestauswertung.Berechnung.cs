@@ -424,18 +424,17 @@ namespace ZarekiR
 		///kommt die Funktion Load_Testpersonen_Data
 		///zur Hilfe und fuellt es   
 		/// </summary>
-		///<param name="m_arrDaten">ArrayList der Personendaten</param>
-		private static void Load_Testpersonen_Data(ArrayList m_arrDaten)
+		///<param name="arrDaten">ArrayList der Personendaten</param>
+		private static void Load_Testpersonen_Data(ArrayList arrDaten)
 		{
-			ArrayList m_arrHandle = new ArrayList();
-			m_arrHandle = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+			ArrayList arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
 			// The first line containing this text is taken, and the loop stops there. If no line
-			// matches, m_arrDaten stays unchanged.
-			string search_string = ("[testperson]"+ m_arrDaten[0].ToString() + ";");
+			// matches, arrDaten stays unchanged.
+			string search_string = ("[testperson]"+ arrDaten[0].ToString() + ";");
 			int array_index;
 			//die Suche nach dem Index, die Namen sollen zurueckgegeben werden
-			foreach(string zeile in m_arrHandle)
+			foreach(string zeile in arrFile)
 			{
 				if( zeile.IndexOf(search_string) > -1 )
 				{
@@ -448,11 +447,11 @@ namespace ZarekiR
 					{
 						// Fields are appended after the existing entries, so entry 0 stays the id
 						// used for the search.
-						m_arrDaten.Add(zeile.Substring(array_index,new_index-array_index));
+						arrDaten.Add(zeile.Substring(array_index,new_index-array_index));
 						array_index = new_index+1;
 						new_index = zeile.IndexOf(';',array_index);
 					}
-					m_arrDaten.Add(zeile.Substring(array_index));					
+					arrDaten.Add(zeile.Substring(array_index));					
 					break;
 				}//if
 			}//foreach

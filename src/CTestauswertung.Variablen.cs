@@ -227,27 +227,25 @@ namespace ZarekiR
 			if(Textbaustein_name == "Bedingung nicht erfüllt")
 				return "";
 		
-            ArrayList Texte = new ArrayList();
-            Texte = Readiag.Instance._ReadDiag(Textbaustein_name + ".txt");
+            ArrayList Texte = Readiag.Instance._ReadDiag(Textbaustein_name + ".txt");
             
             String base_Text = String.Empty;
-            String aktStr = "";
 
-	        foreach(String heutezeile in Texte)
+	        foreach(String strZeile in Texte)
 			{
 	            // A "\nf" marker means the line continues the previous one without a line break.
 	            // Substring(3) drops the first three characters, so the marker has to open the
 	            // line. Every other line gets a leading "\n", so the result starts with "\n"
 	            // unless the first line carries the marker.
-	            if (heutezeile.IndexOf("\\nf") == -1)
+	            if (strZeile.IndexOf("\\nf") == -1)
 	            {
 					// Zeilenumbruch anführen
-		            base_Text = base_Text + "\n" + heutezeile;
+		            base_Text = base_Text + "\n" + strZeile;
 	            }
 	            else
 	            {
 		            // Markierung "\nf" nicht copieren
-		            base_Text += heutezeile.Substring(3);
+		            base_Text += strZeile.Substring(3);
 	            }
 			} 
 
@@ -265,9 +263,7 @@ namespace ZarekiR
                 }
                 
                 // die Prog-Variable "Arithmetik-kritischer Subtest 1" erhält keinen Wert mehr
-                aktStr = "";
-
-                base_Text = base_Text.Replace("[cstring Arithmetik-kritischer Subtest 1]", aktStr);
+                base_Text = base_Text.Replace("[cstring Arithmetik-kritischer Subtest 1]", "");
 
                 base_Text = base_Text.Replace("[cstring Name]", m_arrPersonenDaten[2].ToString());
                 base_Text = base_Text.Replace("[cstring Vorname]", m_arrPersonenDaten[1].ToString());

@@ -9,8 +9,7 @@ namespace ZarekiR
     {
         public static void _AddTestleiter(String sTestleiter)
         {
-            ArrayList alDBContent = new ArrayList();
-            alDBContent = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList alDBContent = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             String rConverted;
             rConverted = "[testleiter]" + sTestleiter;
@@ -36,8 +35,7 @@ namespace ZarekiR
 
         public static void _DeleteTestleiter(String sTestleiter)
         {
-            ArrayList alDBContent = new ArrayList();
-            alDBContent = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList alDBContent = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             int iLineCounter = 0;
             bool bGefunden = false;
@@ -69,9 +67,8 @@ namespace ZarekiR
         public static ArrayList _CreateTestleiterComboBoxItems()
         {
             ArrayList alTestleiter = new ArrayList();
-            ArrayList alDBContent = new ArrayList();
 
-            alDBContent = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList alDBContent = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             String sConverted;
             foreach (String sLine in alDBContent)

@@ -43,13 +43,12 @@ namespace ZarekiR
         {
             // The whole file is read, the new line is appended and everything is written back.
             // Each save costs a full read and rewrite.
-            System.Collections.ArrayList Dataset = new System.Collections.ArrayList();
             uint nextwritesize = 0;
             ulong totalwritesize = 0;
 
             ZarekiR.Singleton Zarekisingelton = ZarekiR.Singleton.Instance;
 
-            Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
+            System.Collections.ArrayList Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
 
             // The field order is the record layout that every reader indexes by position: 0 ID, 1
             // birth date, 2 age, 3 gender, 4 municipality, 5 test person, 6 cut birth date, 7
@@ -95,11 +94,9 @@ namespace ZarekiR
         //-- Löscht den Datensatz der Testperson!
         public static void _DeleteTestperson(String sTestpersonId)
         {
-            System.Collections.ArrayList Dataset = new System.Collections.ArrayList();
-
             ZarekiR.Singleton Zarekisingelton = ZarekiR.Singleton.Instance;
 
-            Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
+            System.Collections.ArrayList Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
 
             int iIndex = 0;
             bool bTprsnIdFound = false;
@@ -139,11 +136,9 @@ namespace ZarekiR
         /// </summary>
         public static void _DeleteTestpersonTotal(String sTestpersonId)
         {
-            System.Collections.ArrayList Dataset = new System.Collections.ArrayList();
-
             ZarekiR.Singleton Zarekisingelton = ZarekiR.Singleton.Instance;
 
-            Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
+            System.Collections.ArrayList Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
 
             int iIndex = 0;
             int iInccIndex = 0;
@@ -196,11 +191,10 @@ namespace ZarekiR
         public static List<ListViewItem> _CreateTestpersonenListViewItems()
         {
             List<ListViewItem> Datensatz = new List<ListViewItem>();
-            System.Collections.ArrayList Dataset = new System.Collections.ArrayList();
 
             ZarekiR.Singleton Zarekisingelton = ZarekiR.Singleton.Instance;
 
-            Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
+            System.Collections.ArrayList Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
 
             foreach (string line in Dataset)
             {
@@ -285,11 +279,9 @@ namespace ZarekiR
 
         public static void load_Versand_Daten(String TestPersonId)
         {
-            System.Collections.ArrayList Dataset = new System.Collections.ArrayList();
-
             ZarekiR.Singleton Zarekisingelton = ZarekiR.Singleton.Instance;
 
-            Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
+            System.Collections.ArrayList Dataset = Zarekisingelton._ReadFile(Zarekisingelton.m_sDBLocation);
             
                 // Every matching line overwrites static_data, so the last match wins. Fields a
                 // short line lacks keep their earlier values.

@@ -18,8 +18,7 @@ namespace ZarekiR
         /// </summary>
         public static void _SaveZarekiTest(ArrayList arrTestData)
         {
-            ArrayList arrFile = new ArrayList();
-            arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
             // Field 0 follows the tag with no separator, so after splitting, field 0 still carries
             // the tag. The listing reads field 0 as the id, field 1 as the date and field 81 as
             // the open-task flag.
@@ -132,8 +131,7 @@ namespace ZarekiR
         public static ArrayList _LoadZarekiTest(string sTestId)
         {
             ArrayList arrTestData = new ArrayList();
-            ArrayList arrFile = new ArrayList();
-            arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             foreach (string sLine in arrFile)
             {
@@ -161,8 +159,7 @@ namespace ZarekiR
         /// </summary>
         public static void _DeleteZarekiTest(string sTestId)
         {
-            ArrayList arrFile = new ArrayList();
-            arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             int iCounter = 0;
             bool bFound = false;
@@ -195,8 +192,7 @@ namespace ZarekiR
         public static List<ListViewItem> _CreateTestListViewItems(string sTestpersonId)
         {
             List<ListViewItem> lstTestItems = new List<ListViewItem>();
-            ArrayList arrFile = new ArrayList();
-            arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
+            ArrayList arrFile = Singleton.Instance._ReadFile(Singleton.Instance.m_sDBLocation);
 
             foreach (string sLine in arrFile)
             {
