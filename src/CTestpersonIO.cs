@@ -154,9 +154,9 @@ namespace ZarekiR
                 }
                 else if (line.Contains("[zarekitest]"))
                 {
-                    String[] Temp = System.Text.RegularExpressions.Regex.Split(line, ";");
+                    String[] words = System.Text.RegularExpressions.Regex.Split(line, ";");
 
-                    if (Temp[2] == sTestpersonId)
+                    if (words[2] == sTestpersonId)
                     {
                         arrIndex[iInccIndex] = iIndex;
                         iInccIndex++;
@@ -201,7 +201,7 @@ namespace ZarekiR
                 // Lines of any other type, such as test results, are skipped.
                 if (line.IndexOf("[testperson]") > -1)
                 {
-                    String[] Temp = System.Text.RegularExpressions.Regex.Split(line, ";");
+                    String[] words = System.Text.RegularExpressions.Regex.Split(line, ";");
 
                     String sTparticipant_ID = "";
                     String sDoB = "";
@@ -215,7 +215,7 @@ namespace ZarekiR
                     int iCnt = 0;
 
                     // Fields missing from a short line stay "". Fields past index 13 are ignored.
-                    foreach (string part in Temp)
+                    foreach (string part in words)
                     {
                         if (iCnt == 0)
                             sTparticipant_ID = part.Replace("[testperson]", "");
@@ -291,10 +291,10 @@ namespace ZarekiR
                 {
                     if (TestPerson.IndexOf(sSuchString) > -1)
                     {
-                        String[] TempNeu = System.Text.RegularExpressions.Regex.Split(TestPerson, ";");
+                        String[] words = System.Text.RegularExpressions.Regex.Split(TestPerson, ";");
                         int iCnt = 0;
 
-                        foreach (string part in TempNeu)
+                        foreach (string part in words)
                         {
                             if (iCnt == 7)
                                 static_data.Tp_Muttersprache = part;

@@ -51,19 +51,19 @@ namespace ZarekiR
               
                 pos = sReadFile.IndexOf(".txt");
                 sReadFile = sReadFile.Substring(0, pos)+"*.txt";
-                string[] sub_dir = Directory.GetFiles(dir_name,sReadFile);
-                file_exist = sub_dir.Length > 0;
+                string[] dateien = Directory.GetFiles(dir_name,sReadFile);
+                file_exist = dateien.Length > 0;
                 if (file_exist)
                 {
                     int ptr = 0;
-                    while (ptr < sub_dir.Length && Path.GetFileName(sub_dir[ptr]).Substring(pos, 1) == ".")
+                    while (ptr < dateien.Length && Path.GetFileName(dateien[ptr]).Substring(pos, 1) == ".")
                     {
                         ptr++;
                     }
-                    file_exist = ptr < sub_dir.Length;
+                    file_exist = ptr < dateien.Length;
                     if (file_exist)
                     {
-                        sReadFile = sub_dir[ptr].ToString();
+                        sReadFile = dateien[ptr];
                     }
                 }
                 else
