@@ -356,7 +356,7 @@ namespace ZarekiR
 		}
 
 
-		void fill_result_column(Graphics AddForm, Color text_color)
+		void fill_result_column(Graphics CliWin, Color text_color)
 		{
 			SolidBrush form_brush = new SolidBrush(hilight);
 
@@ -382,21 +382,21 @@ namespace ZarekiR
 						form_brush.Color = white;
 					}
 				}
-				AddForm.FillRectangle(form_brush, cell);
+				CliWin.FillRectangle(form_brush, cell);
 
 				string rechen_erg = "__";
 				if (calc_entry != not_set)
 				{
 					rechen_erg = calc_entry.ToString();
 				}
-				DrawText_centered(AddForm, rechen_erg,
+				DrawText_centered(CliWin, rechen_erg,
 					x, y, dx, l_dist, text_color);
 				y += l_dist;
 			}
 			form_brush.Dispose();
 		}
 
-		void fill_motivation_column(Graphics AddForm, Color text_color)
+		void fill_motivation_column(Graphics CliWin, Color text_color)
 		{
 			int i = 0;
 			int x = h_tabs[3];
@@ -414,9 +414,9 @@ namespace ZarekiR
 					dx - 2, l_dist - 2);
 
 				SolidBrush form_brush = new SolidBrush(check_col); 
-				AddForm.FillRectangle(form_brush, cell);
+				CliWin.FillRectangle(form_brush, cell);
 				form_brush.Dispose();
-				DrawText_centered(AddForm, "MV",
+				DrawText_centered(CliWin, "MV",
 					x, y, dx, l_dist, text_color);
 				y += l_dist;
 			}
@@ -424,7 +424,7 @@ namespace ZarekiR
 		}
 
 
-		void fill_unresolved_result(Graphics AddForm, Color text_color)
+		void fill_unresolved_result(Graphics CliWin, Color text_color)
 		{
 			int i = 0;
 			int x = h_tabs[4];
@@ -442,9 +442,9 @@ namespace ZarekiR
 					dx - 2, l_dist - 2);
 
 				SolidBrush form_brush = new SolidBrush(check_col);
-				AddForm.FillRectangle(form_brush, cell);
+				CliWin.FillRectangle(form_brush, cell);
 				form_brush.Dispose();
-				DrawText_centered(AddForm, "KA",
+				DrawText_centered(CliWin, "KA",
 					x, y, dx, l_dist, text_color);
 				y += l_dist;
 			}
@@ -452,7 +452,7 @@ namespace ZarekiR
 		}
 
 
-		void fill_explication_column(Graphics AddForm, Color text_color)
+		void fill_explication_column(Graphics CliWin, Color text_color)
 		{
 			string fehler_text = "keine Angabe"; ;
 
@@ -473,7 +473,7 @@ namespace ZarekiR
 				{
 					fehler_text = Fehler_bezeichnung(i, rechen_erg);
 				}
-				DrawText_left(AddForm, fehler_text,
+				DrawText_left(CliWin, fehler_text,
 					x, y, dx, l_dist, text_color);
 				y += l_dist;
 			}
@@ -484,7 +484,7 @@ namespace ZarekiR
 						System.Windows.Forms.PaintEventArgs e)
 		{
 
-			Graphics AddForm = e.Graphics;
+			Graphics CliWin = e.Graphics;
 
 			int x_left = 4;
 			int y_top = 63;
@@ -496,8 +496,8 @@ namespace ZarekiR
 			Pen pen = new Pen(white, 1);
 			SolidBrush form_brush = new SolidBrush(white);
 
-		    AddForm.DrawRectangle(pen, panel);
-			AddForm.FillRectangle(form_brush, panel);
+		    CliWin.DrawRectangle(pen, panel);
+			CliWin.FillRectangle(form_brush, panel);
 			form_brush.Dispose();
 			pen.Dispose();
 
@@ -515,13 +515,13 @@ namespace ZarekiR
 			// eight rows.
 			while (help_y < 428 - x_left)
 			{
-				AddForm.DrawLine(pen, tab_rand, help_y, x_right, help_y);
+				CliWin.DrawLine(pen, tab_rand, help_y, x_right, help_y);
 				help_y += l_dist;
 			}
 		
 			int yu_line = help_y - l_dist;
 
-			AddForm.DrawLine(pen, tab_rand, y0_line, tab_rand, yu_line);
+			CliWin.DrawLine(pen, tab_rand, y0_line, tab_rand, yu_line);
 
 
 			for (int i = 0; i < h_tabs.Length; i++)
@@ -529,11 +529,11 @@ namespace ZarekiR
 				if (i == 1)
 				{
 					// Only the line at h_tabs[1] reaches up into the header row.
-					AddForm.DrawLine(pen, h_tabs[i], y0_line - l_dist, h_tabs[i], yu_line);
+					CliWin.DrawLine(pen, h_tabs[i], y0_line - l_dist, h_tabs[i], yu_line);
 				}
 				else
 				{
-					AddForm.DrawLine(pen, h_tabs[i], y0_line, h_tabs[i], yu_line);
+					CliWin.DrawLine(pen, h_tabs[i], y0_line, h_tabs[i], yu_line);
 				}
 			}
 			pen.Dispose();
@@ -542,14 +542,14 @@ namespace ZarekiR
 			int y = y0_line - l_dist;
 			int dx = x - tab_rand;
 			int dy = l_dist;
-			DrawText_right(AddForm, "Aufgabe",
+			DrawText_right(CliWin, "Aufgabe",
 				tab_rand, y, dx - tab_rand, dy, text_color);
-			DrawText_left(AddForm, "Rechenergebnis",
+			DrawText_left(CliWin, "Rechenergebnis",
 				x + tab_rand, y, dx, dy, text_color);
 			dx = h_tabs[4] - x - tab_rand;
-			DrawText_left(AddForm, "MV = Motivationsverlust",
+			DrawText_left(CliWin, "MV = Motivationsverlust",
 				x + tab_rand + 150, y - 20, dx - tab_rand, dy, text_color);
-			DrawText_left(AddForm, "KA = Aufgabe nicht gerechnet",
+			DrawText_left(CliWin, "KA = Aufgabe nicht gerechnet",
 				x + tab_rand + 150, y, dx - tab_rand, dy, text_color);
 
 
@@ -559,22 +559,22 @@ namespace ZarekiR
 				x = tab_rand;
 				y += l_dist;
 				dx = h_tabs[0] - x;
-				DrawText_centered(AddForm, text_matrix_add[j],
+				DrawText_centered(CliWin, text_matrix_add[j],
 					x, y, dx, dy, text_color);
 				x += dx;
 				dx = h_tabs[1] - x;
-				DrawText_centered(AddForm, text_matrix_add[j + 1],
+				DrawText_centered(CliWin, text_matrix_add[j + 1],
 					x, y, dx, dy, text_color);
 				j += 2;
 			}
 
-			fill_result_column(AddForm, text_color);
+			fill_result_column(CliWin, text_color);
 
-			fill_explication_column(AddForm, text_color);
+			fill_explication_column(CliWin, text_color);
 
-			fill_motivation_column(AddForm, text_color);
+			fill_motivation_column(CliWin, text_color);
 
-			fill_unresolved_result(AddForm, text_color);
+			fill_unresolved_result(CliWin, text_color);
 
 		}
 
@@ -645,7 +645,7 @@ namespace ZarekiR
 		/// <summary>
 		/// MV leaves the answer untouched, so an item can carry both.
 		/// </summary>
-		void Toggle_Motivations_Verlust(Graphics AddForm, int n_line)
+		void Toggle_Motivations_Verlust(Graphics CliWin, int n_line)
 		{
 			Color check_col = white;
 			if (motivations_verlust[n_line])
@@ -665,14 +665,14 @@ namespace ZarekiR
 				dx - 2, l_dist - 2);
 
 			SolidBrush form_brush = new SolidBrush(check_col); 
-			AddForm.FillRectangle(form_brush, cell);
+			CliWin.FillRectangle(form_brush, cell);
 			form_brush.Dispose();
 
-			DrawText_centered(AddForm, "MV",
+			DrawText_centered(CliWin, "MV",
 				x, y, dx, l_dist, text_color);
 		}
 
-		void Toggle_unresolved_result(Graphics AddForm, int n_line)
+		void Toggle_unresolved_result(Graphics CliWin, int n_line)
 		{
 			Color check_col = white;
 			if (unresolved_result[n_line])
@@ -694,9 +694,9 @@ namespace ZarekiR
 				dx - 2, l_dist - 2);
 
 			SolidBrush form_brush = new SolidBrush(check_col); 
-			AddForm.FillRectangle(form_brush, cell);
+			CliWin.FillRectangle(form_brush, cell);
 
-			DrawText_centered(AddForm, "__",
+			DrawText_centered(CliWin, "__",
 				x, y, dx, l_dist, text_color);
 
 			x = h_tabs[4];
@@ -705,16 +705,16 @@ namespace ZarekiR
 			cell = new Rectangle(x + 1, y + 1,
 				dx - 2, l_dist - 2);
 
-			AddForm.FillRectangle(form_brush, cell);
+			CliWin.FillRectangle(form_brush, cell);
 			form_brush.Dispose();
 
-			DrawText_centered(AddForm, "KA",
+			DrawText_centered(CliWin, "KA",
 				x, y, dx, l_dist, text_color);
 
 		}
 
 
-		void Set_result_focus(Graphics AddForm, int n_line)
+		void Set_result_focus(Graphics CliWin, int n_line)
 		{
 			int x = h_tabs[1];
 			int y = y0_line + n_line * l_dist;
@@ -724,7 +724,7 @@ namespace ZarekiR
 				dx - 2, l_dist - 2);
 
 			SolidBrush form_brush = new SolidBrush(white); 
-			AddForm.FillRectangle(form_brush, com_cell);
+			CliWin.FillRectangle(form_brush, com_cell);
 			form_brush.Dispose();
 
 			com_cell.X += 2;
@@ -733,7 +733,7 @@ namespace ZarekiR
 			com_cell.Width -= 4;
 			
 			Pen pen = new Pen(hilight, 4); 
-			AddForm.DrawRectangle(pen, com_cell);
+			CliWin.DrawRectangle(pen, com_cell);
 			pen.Dispose();
 
 			int rechen_erg = work_result[n_line];
@@ -745,12 +745,10 @@ namespace ZarekiR
 				rechen_erg = add_result_table[n_line];
 				work_result[n_line] = rechen_erg;
 			}
-			string help = rechen_erg.ToString();
-
-			DrawText_centered(AddForm, help, x, y, dx, l_dist, text_color);
+			DrawText_centered(CliWin, rechen_erg.ToString(), x, y, dx, l_dist, text_color);
 		}
 
-		void show_explication_column(Graphics AddForm, int i_line)
+		void show_explication_column(Graphics CliWin, int i_line)
 		{
 			string fehler_text = "keine Angabe"; ;
 
@@ -763,7 +761,7 @@ namespace ZarekiR
 
 			SolidBrush form_brush = new SolidBrush(white);
 
-			AddForm.FillRectangle(form_brush, cell);
+			CliWin.FillRectangle(form_brush, cell);
 
 			form_brush.Dispose();
 
@@ -774,14 +772,14 @@ namespace ZarekiR
 				fehler_text = Fehler_bezeichnung(i_line, rechen_erg);
 			}
 
-			DrawText_left(AddForm, fehler_text, x, y, dx, l_dist, text_color);
+			DrawText_left(CliWin, fehler_text, x, y, dx, l_dist, text_color);
 		}
 
 		/// <summary>
 		/// Ends editing. The cell is repainted highlighted if the answer is wrong, or white if it
 		/// is empty or correct. Then its error text is updated and result_line is cleared.
 		/// </summary>
-		void Reset_result_focus(Graphics AddForm)
+		void Reset_result_focus(Graphics CliWin)
 		{
 			if (result_line == 0) return;
 
@@ -804,7 +802,7 @@ namespace ZarekiR
 			}
 			SolidBrush form_brush = new SolidBrush(frame_col);
 
-			AddForm.FillRectangle(form_brush, com_cell);
+			CliWin.FillRectangle(form_brush, com_cell);
 
 			form_brush.Dispose();
 
@@ -815,10 +813,10 @@ namespace ZarekiR
 				ergebnis = rechen_erg.ToString();
 			}
 
-			DrawText_centered(AddForm, ergebnis, x, y, dx, l_dist, text_color);
+			DrawText_centered(CliWin, ergebnis, x, y, dx, l_dist, text_color);
 
 			// update explication fiel
-			show_explication_column(AddForm, result_line);
+			show_explication_column(CliWin, result_line);
 
 			result_line = 0;
 			dig_count = 0;
@@ -852,14 +850,14 @@ namespace ZarekiR
 			// outside active field
 			if (!found) return;
 
-			Graphics AddForm = this.CreateGraphics();
+			Graphics CliWin = this.CreateGraphics();
 
 			// Any click first commits a cell that is still being edited.
-			Reset_result_focus(AddForm);
+			Reset_result_focus(CliWin);
 
 			if (i_cell == 3)
 			{
-				Set_result_focus(AddForm, i_line);
+				Set_result_focus(CliWin, i_line);
 				// result_line is one-based so that 0 means no cell is being edited. dig_count 3
 				// makes the next digit start a new value.
 				result_line = i_line + 1;
@@ -867,16 +865,16 @@ namespace ZarekiR
 			}
 			else if (i_cell == 5)
 			{
-				Toggle_Motivations_Verlust(AddForm, i_line);
+				Toggle_Motivations_Verlust(CliWin, i_line);
 			}
 			if (i_cell == 6)
 			{
-				Toggle_unresolved_result(AddForm, i_line);
-				Reset_result_focus(AddForm);
-				show_explication_column(AddForm, i_line);
+				Toggle_unresolved_result(CliWin, i_line);
+				Reset_result_focus(CliWin);
+				show_explication_column(CliWin, i_line);
 			}
 			
-			AddForm.Dispose();
+			CliWin.Dispose();
 		}
 
 		private void FormAddition_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -888,14 +886,14 @@ namespace ZarekiR
 
 			int r_line = result_line -1;
 
-			Graphics AddForm = this.CreateGraphics();
+			Graphics CliWin = this.CreateGraphics();
 
 			// Backspace clears the answer to not_set and ends editing.
 			if (key_nr == 8)
 			{
 				work_result[r_line] = not_set;
 				dig_count = 3;
-				Reset_result_focus(AddForm);
+				Reset_result_focus(CliWin);
 			}
 			else
 			{
@@ -905,14 +903,14 @@ namespace ZarekiR
 
 				if (key_nr < 0 || key_nr > 9)
 				{
-					AddForm.Dispose();
+					CliWin.Dispose();
 					return;
 				}
 
 				// At most three digits per entry.
 				if (dig_count == 0)
 				{
-					AddForm.Dispose();
+					CliWin.Dispose();
 					return;
 				}
 
@@ -923,9 +921,9 @@ namespace ZarekiR
 
 				work_result[r_line] = in_wert;
 				dig_count--;
-				Set_result_focus(AddForm, r_line);
+				Set_result_focus(CliWin, r_line);
 			}
-			AddForm.Dispose();
+			CliWin.Dispose();
 			e.Handled = true;
 
 		}
@@ -1055,9 +1053,9 @@ namespace ZarekiR
 
 			if (keyData == Keys.Enter || keyData == Keys.Return)
 			{
-				Graphics AddForm = this.CreateGraphics();
-				Reset_result_focus(AddForm);
-				AddForm.Dispose();
+				Graphics CliWin = this.CreateGraphics();
+				Reset_result_focus(CliWin);
+				CliWin.Dispose();
 				return true;
 			}
 
